@@ -1,0 +1,6 @@
+namespace dravevel.DsSalesOrderTableAdapters {
+    using System.Data.SqlClient;
+    
+    public class DsSalesOrder {
+    }
+}
