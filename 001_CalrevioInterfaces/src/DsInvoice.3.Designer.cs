@@ -16,7 +16,6 @@ namespace Calrevio.Interfaces {
         /// <summary>
         ///Represents strongly named DataRow class.
         ///</summary>
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
         public partial class SenderPartyRow : global::System.Data.DataRow {
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
