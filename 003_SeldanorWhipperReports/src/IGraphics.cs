@@ -10,13 +10,18 @@ namespace Seldanor.Whipper.Reports {
 	public enum VAlign {
 		Top,
 		Middle,
-		Bottom
+		Bottom,
+		Center = Middle
 	}
 
 	public enum LineStyle {
 		Solid, 
 		Dash,
-		Dots
+		Dots,
+		Dotted = Dots,
+		Single = Solid,
+		Continuous = Solid,
+		Normal = Solid
 	}
 
 	/// <summary>
@@ -29,7 +34,14 @@ namespace Seldanor.Whipper.Reports {
 		Thin,
 		Normal,
 		Thick,
-		ExtraThick
+		ExtraThick,
+		Hairline = HairLine,
+		Hair = HairLine,
+		Light = VeryThin,
+		Plain = Thin,
+		Medium = Normal,
+		Bold = Thick,
+		Double = ExtraThick
 	}
 
 	/// <summary>

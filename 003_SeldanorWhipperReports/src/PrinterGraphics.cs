@@ -9,6 +9,7 @@ namespace Seldanor.Whipper.Reports
 		private Graphics _graphics;
 		private float _leftOffset;
 		private float _topOffset;
+		private bool _preview;
 
         /// <summary>
         /// The page unit is set to millimetres, so every coordinate and line width passed to this
@@ -19,6 +20,7 @@ namespace Seldanor.Whipper.Reports
 		{
 			_graphics = e.Graphics;
 			_graphics.PageUnit = GraphicsUnit.Millimeter;
+			_preview = preview;
 
 			if(!preview) {
 				PrinterBounds bounds = new PrinterBounds(e);
@@ -52,9 +54,11 @@ namespace Seldanor.Whipper.Reports
 
 			// Text is wrapped at the given width, and the height returned covers every wrapped
 			// line.
-			SizeF size = _graphics.MeasureString(text, font, (int)width, sf);
+			float k = SetTextUnit();
+			SizeF size = _graphics.MeasureString(text, font, (int)((int)width * k), sf);
+			_graphics.PageUnit = GraphicsUnit.Millimeter;
 
-            return size.Height;
+            return size.Height / k;
         }
 
         public void DrawTextBox(string text, Font font, Color color, HAlign hAlign, VAlign vAlign, RectangleF rect) {
@@ -91,7 +95,9 @@ namespace Seldanor.Whipper.Reports
 			rect.X -= _leftOffset;
 			rect.Y -= _topOffset;
 
-			_graphics.DrawString(text, font, new SolidBrush(color), rect, sf);
+			float k = SetTextUnit();
+			_graphics.DrawString(text, font, new SolidBrush(color), new RectangleF(rect.X * k, rect.Y * k, rect.Width * k, rect.Height * k), sf);
+			_graphics.PageUnit = GraphicsUnit.Millimeter;
         }
 
         public void DrawLine(LineStyle lineStyle, LineWeight lineWeight, Color color, float x1, float y1, float x2, float y2) {
@@ -208,5 +214,12 @@ namespace Seldanor.Whipper.Reports
 			_graphics.FillRectangle(new SolidBrush(fillColor), rect);
         }
         #endregion
+
+		// Mono's libgdiplus places and measures text in device units whatever the page unit, so
+		// text goes in points to a printer and in pixels to a preview bitmap.
+		private float SetTextUnit() {
+			_graphics.PageUnit = _preview ? GraphicsUnit.Pixel : GraphicsUnit.Point;
+			return _preview ? _graphics.DpiX / 25.4f : 72 / 25.4f;
+		}
     }
 }

@@ -1,0 +1,8 @@
+using System.Data;
+
+namespace Seldanor.Whipper.Bl.Invoicing
+{
+	public class DsDeliveryNote : DataSet
+	{
+	}
+}

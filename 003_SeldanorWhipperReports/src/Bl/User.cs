@@ -1,0 +1,6 @@
+namespace Seldanor.Whipper.Bl
+{
+	public class User
+	{
+	}
+}

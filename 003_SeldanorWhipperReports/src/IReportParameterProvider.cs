@@ -1,0 +1,6 @@
+namespace Seldanor.Whipper.Reports
+{
+	public interface IReportParameterProvider
+	{
+	}
+}
