@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinEditors;
 using System.Security.Cryptography;
 
 namespace dravevel

@@ -217,7 +217,7 @@ namespace dravevel
 				}
 
 				// New reference number
-				_newSalesOrder.referenceNo = CreateReferenceNo();
+				_newSalesOrder.referenceNo = CreateReferenceNo(_newSalesOrder);
 			}
 
 			// The header is added after its rows, so totalSum is already final when the order
@@ -226,7 +226,7 @@ namespace dravevel
 			Client.GetInstance().SalesOrders.SalesOrder.AddSalesOrderRow(_newSalesOrder);
 		}
 
-		private string CreateReferenceNo()
+		internal static string CreateReferenceNo(DsSalesOrder.SalesOrderRow _newSalesOrder)
 		{
 			string ret = "";
 			string tmp = "";

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using System.Drawing.Printing;
 
-using Jalravo.Lib;
 
 namespace dravevel
 {

@@ -10,7 +10,6 @@ using Seldanor.Whipper.Reports;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Web;
-using Abcnet.Helpers;
 using Calrevio.Interfaces;
 
 namespace dravevel

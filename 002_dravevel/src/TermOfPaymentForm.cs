@@ -2,9 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using AbcnetLib.WorkSpace;
 using Dev=Infragistics.Win;
-using DevEdt=Infragistics.Win.UltraWinEditors;
 using Seldanor.Whipper.Reports;
 using dravevel;
 
@@ -198,14 +196,14 @@ namespace dravevel
                 {
                     // The row is created here and added to the table only after its fields are
                     // set.
-                    _termOfPayment = AbcnetLib.WorkSpace.Client.GetInstance().TermOfPayments.TermOfPayment.NewTermOfPaymentRow();
+                    _termOfPayment = Client.GetInstance().TermOfPayments.TermOfPayment.NewTermOfPaymentRow();
                 }
                 TermOfPayment.name = txtName.Text.Trim();
                 TermOfPayment.increase = w;
 
                 if (_new)
                 {
-                    AbcnetLib.WorkSpace.Client.GetInstance().TermOfPayments.TermOfPayment.AddTermOfPaymentRow(TermOfPayment);
+                    Client.GetInstance().TermOfPayments.TermOfPayment.AddTermOfPaymentRow(TermOfPayment);
                 }
             }
             catch(Exception ex)
@@ -261,7 +259,7 @@ namespace dravevel
 
         private bool CheckName()
         {
-            DsTermOfPayment dsTop = AbcnetLib.WorkSpace.Client.GetInstance().TermOfPayments;
+            DsTermOfPayment dsTop = Client.GetInstance().TermOfPayments;
 
             for (int i = 0; i < dsTop.TermOfPayment.Count; i++)
             {

@@ -3,8 +3,6 @@ using System.IO;
 using System.Text;
 using System.Web;
 using System.Net;
-using Infragistics.Shared;
-using DraveVel;
 using System.Collections.Specialized;
 using System.Windows.Forms;
 using AbcnetLib;

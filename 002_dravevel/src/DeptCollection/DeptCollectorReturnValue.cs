@@ -1,0 +1,8 @@
+namespace dravevel.DeptCollection
+{
+	public class DeptCollectorReturnValue
+	{
+		public string ErrorMessage { get; set; }
+		public bool Failed { get; set; }
+	}
+}

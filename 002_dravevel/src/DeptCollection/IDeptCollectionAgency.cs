@@ -1,0 +1,8 @@
+namespace dravevel.DeptCollection
+{
+	public interface IDeptCollectionAgency
+	{
+		string Name { get; }
+		DeptCollectorReturnValue Send(DsDeptCollectionParameters parameters);
+	}
+}
