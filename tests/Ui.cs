@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using dravevel;
 using Xunit;
 
 // The program keeps one Client and one data folder per process: the tests run one at a time.
@@ -11,19 +12,28 @@ using Xunit;
 namespace DraveVel.Tests
 {
 	/// <summary>
-	/// Answers the program's dialogs from the test: each step is tried on every open form, ten times
-	/// a second, until it returns true; then the next step waits for its form.
+	/// Answers the program's dialogs from the test. Ten times a second the next step is tried on
+	/// the open forms, newest first; when it matches a form it is taken off and its action runs,
+	/// so a dialog that the action opens is met by the steps after it.
 	/// </summary>
 	static class Ui
 	{
-		static Queue<Func<Form, bool>> _steps = new Queue<Func<Form, bool>>();
+		class Step
+		{
+			public Func<Form, bool> Match;
+			public Action<Form> Act;
+		}
+
+		static Queue<Step> _steps = new Queue<Step>();
+		static List<string> _errors = new List<string>();
 		static Timer _timer;
 		static int _ticks;
-		static List<string> _errors = new List<string>();
 
-		public static void Steps(params Func<Form, bool>[] steps)
+		public static void Steps(params object[] steps)
 		{
-			_steps = new Queue<Func<Form, bool>>(steps);
+			_steps = new Queue<Step>();
+			foreach (object s in steps)
+				_steps.Enqueue((Step)s);
 			_errors.Clear();
 			_ticks = 0;
 			if (_timer == null)
@@ -36,7 +46,7 @@ namespace DraveVel.Tests
 		}
 
 		/// <summary>
-		/// Fails when a step found no form, when the program showed an error, or when a form stayed
+		/// Fails when a step met no form, when the program showed an error, or when a form stayed
 		/// open for 30 seconds (it is closed then).
 		/// </summary>
 		public static void AssertDone()
@@ -63,15 +73,15 @@ namespace DraveVel.Tests
 					f.DialogResult = DialogResult.No;
 					return;
 				}
-				if (_steps.Count > 0 && f.Visible && _steps.Peek()(f))
+				if (_steps.Count > 0 && f.Visible && _steps.Peek().Match(f))
 				{
-					_steps.Dequeue();
+					_steps.Dequeue().Act(f);
 					return;
 				}
 			}
 		}
 
-		static IEnumerable<Form> OpenForms()
+		static List<Form> OpenForms()
 		{
 			List<Form> forms = new List<Form>();
 			foreach (Form f in Application.OpenForms)
@@ -88,30 +98,18 @@ namespace DraveVel.Tests
 		}
 
 		/// <summary>Answers a message box whose text holds the given words.</summary>
-		public static Func<Form, bool> Answer(string words, DialogResult result)
+		public static object Answer(string words, DialogResult result)
 		{
-			return f =>
-			{
-				if (!MessageText(f).Contains(words))
-					return false;
-				f.DialogResult = result;
-				return true;
-			};
+			return new Step { Match = f => MessageText(f).Contains(words), Act = f => f.DialogResult = result };
 		}
 
-		/// <summary>Runs an action on the first open form of type T.</summary>
-		public static Func<Form, bool> On<T>(Action<T> action) where T : Form
+		/// <summary>Runs an action on the newest open form of type T.</summary>
+		public static object On<T>(Action<T> action) where T : Form
 		{
-			return f =>
-			{
-				if (!(f is T))
-					return false;
-				action((T)f);
-				return true;
-			};
+			return new Step { Match = f => f is T, Act = f => action((T)f) };
 		}
 
-		/// <summary>The control of a form (at any depth) whose Tag or Text is the given key.</summary>
+		/// <summary>The control (at any depth) whose Tag or Text is the given key.</summary>
 		public static T Find<T>(Control parent, string key) where T : Control
 		{
 			foreach (Control c in parent.Controls)
@@ -129,9 +127,30 @@ namespace DraveVel.Tests
 		{
 			Find<Button>(parent, text).PerformClick();
 		}
+
+		/// <summary>Clicks a menu item of the form's menu strip by its path, e.g. "Tiedosto", "Tallenna".</summary>
+		public static void Menu(Form f, params string[] path)
+		{
+			ToolStripItemCollection items = f.MainMenuStrip.Items;
+			ToolStripMenuItem item = null;
+			foreach (string text in path)
+			{
+				item = (ToolStripMenuItem)items[FindIndex(items, text)];
+				items = item.DropDownItems;
+			}
+			item.PerformClick();
+		}
+
+		static int FindIndex(ToolStripItemCollection items, string text)
+		{
+			for (int i = 0; i < items.Count; i++)
+				if (items[i].Text == text)
+					return i;
+			throw new ArgumentException("Ei valikkoa " + text);
+		}
 	}
 
-	/// <summary>An empty user folder for the program's data (LocalApplicationData under Mono).</summary>
+	/// <summary>The program's data in an empty user folder (LocalApplicationData under Mono).</summary>
 	static class Data
 	{
 		public static string NewUserFolder()
@@ -142,11 +161,33 @@ namespace DraveVel.Tests
 			return Path.Combine(folder, "DraveVel", "data");
 		}
 
+		/// <summary>
+		/// A data folder as a first start leaves it (the shipped files and one Settings row) for a
+		/// seller "Testi Oy"; returns the folder.
+		/// </summary>
+		public static string WithSettings(Action<DsSettings.SettingsRow> fill = null)
+		{
+			string data = NewUserFolder();
+			Directory.CreateDirectory(data);
+			Directory.CreateDirectory(Path.Combine(data, "..", "temp"));
+			foreach (string file in new string[] { "termofpayments.xml", "calrevio.xml" })
+				File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(data, file));
+			DsSettings settings = new DsSettings();
+			DsSettings.SettingsRow row = settings.Settings.NewSettingsRow();
+			row.company = "Testi Oy";
+			row.version = 12;
+			if (fill != null)
+				fill(row);
+			settings.Settings.AddSettingsRow(row);
+			settings.WriteXml(Path.Combine(data, "settings.xml"));
+			return data;
+		}
+
 		/// <summary>Runs Client.Main as a new start of the program would, with a new Client.</summary>
 		public static void RunProgram()
 		{
-			typeof(dravevel.Client).GetField("_client", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-			typeof(dravevel.Client).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
+			typeof(Client).GetField("_client", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			typeof(Client).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
 		}
 	}
 }
