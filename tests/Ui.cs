@@ -13,7 +13,7 @@ namespace DraveVel.Tests
 {
 	/// <summary>
 	/// Answers the program's dialogs from the test. Ten times a second the next step is tried on
-	/// the open forms, newest first; when it matches a form it is taken off and its action runs,
+	/// the dialog in front; when it matches, it is taken off and its action runs after the tick,
 	/// so a dialog that the action opens is met by the steps after it.
 	/// </summary>
 	static class Ui
@@ -28,6 +28,7 @@ namespace DraveVel.Tests
 		static List<string> _errors = new List<string>();
 		static Timer _timer;
 		static int _ticks;
+		static int _idle;
 
 		public static void Steps(params object[] steps)
 		{
@@ -36,6 +37,7 @@ namespace DraveVel.Tests
 				_steps.Enqueue((Step)s);
 			_errors.Clear();
 			_ticks = 0;
+			_idle = 0;
 			if (_timer == null)
 			{
 				_timer = new Timer();
@@ -59,35 +61,52 @@ namespace DraveVel.Tests
 		static void Tick(object sender, EventArgs e)
 		{
 			_ticks++;
-			foreach (Form f in OpenForms())
+			Form f = FrontForm();
+			if (f == null)
 			{
-				string text = MessageText(f);
-				if (_ticks > 300 || text.Contains("Ohjelmassa tapahtui virhe"))
-				{
-					_errors.Add(text == "" ? f.Text + " jäi auki" : text);
-					f.Close();
-					return;
-				}
-				if (text.Contains("esiintymiä"))
-				{
-					f.DialogResult = DialogResult.No;
-					return;
-				}
-				if (_steps.Count > 0 && f.Visible && _steps.Peek().Match(f))
-				{
-					_steps.Dequeue().Act(f);
-					return;
-				}
+				// Under Mono the program's loop may outlive its last form: end it once all is done.
+				if (_steps.Count == 0 && ++_idle > 10 && !AnyVisible())
+					Application.ExitThread();
+				return;
+			}
+			_idle = 0;
+			string text = MessageText(f);
+			if (_ticks > 300 || text.Contains("Ohjelmassa tapahtui virhe"))
+			{
+				_errors.Add(text == "" ? f.Text + " jäi auki" : text);
+				f.Close();
+			}
+			else if (text.Contains("esiintymiä"))
+			{
+				f.DialogResult = DialogResult.No;
+			}
+			else if (_steps.Count > 0 && _steps.Peek().Match(f))
+			{
+				// After the tick: Mono's timer does not tick again while a tick runs.
+				Step step = _steps.Dequeue();
+				f.BeginInvoke((MethodInvoker)delegate { step.Act(f); });
 			}
 		}
 
-		static List<Form> OpenForms()
+		static bool AnyVisible()
 		{
-			List<Form> forms = new List<Form>();
 			foreach (Form f in Application.OpenForms)
-				forms.Add(f);
-			forms.Reverse();
-			return forms;
+				if (f.Visible)
+					return true;
+			return false;
+		}
+
+		/// <summary>
+		/// The newest visible form that no modal dialog holds disabled: the dialog in front, once its
+		/// ShowDialog is over.
+		/// </summary>
+		static Form FrontForm()
+		{
+			Form front = null;
+			foreach (Form f in Application.OpenForms)
+				if (f.Visible && f.Enabled)
+					front = f;
+			return front;
 		}
 
 		/// <summary>The text of a message box (Mono's MessageBox form), "" for other forms.</summary>
@@ -103,7 +122,7 @@ namespace DraveVel.Tests
 			return new Step { Match = f => MessageText(f).Contains(words), Act = f => f.DialogResult = result };
 		}
 
-		/// <summary>Runs an action on the newest open form of type T.</summary>
+		/// <summary>Runs an action on the form in front when it is a T.</summary>
 		public static object On<T>(Action<T> action) where T : Form
 		{
 			return new Step { Match = f => f is T, Act = f => action((T)f) };
@@ -162,8 +181,8 @@ namespace DraveVel.Tests
 		}
 
 		/// <summary>
-		/// A data folder as a first start leaves it (the shipped files and one Settings row) for a
-		/// seller "Testi Oy"; returns the folder.
+		/// A data folder as a first start leaves it (the shipped files and one Settings row, its texts
+		/// empty as SettingsForm leaves them) for a seller "Testi Oy"; returns the folder.
 		/// </summary>
 		public static string WithSettings(Action<DsSettings.SettingsRow> fill = null)
 		{
@@ -174,6 +193,9 @@ namespace DraveVel.Tests
 				File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(data, file));
 			DsSettings settings = new DsSettings();
 			DsSettings.SettingsRow row = settings.Settings.NewSettingsRow();
+			foreach (System.Data.DataColumn column in settings.Settings.Columns)
+				if (column.DataType == typeof(string))
+					row[column] = "";
 			row.company = "Testi Oy";
 			row.version = 12;
 			if (fill != null)
@@ -186,7 +208,15 @@ namespace DraveVel.Tests
 		/// <summary>Runs Client.Main as a new start of the program would, with a new Client.</summary>
 		public static void RunProgram()
 		{
-			typeof(Client).GetField("_client", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			// The last start's forms go with it, and no finalizer disposes a form while this one runs.
+			FieldInfo client = typeof(Client).GetField("_client", BindingFlags.NonPublic | BindingFlags.Static);
+			if (client.GetValue(null) != null)
+				foreach (FieldInfo field in typeof(Client).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+					if (typeof(Form).IsAssignableFrom(field.FieldType) && field.GetValue(client.GetValue(null)) != null)
+						((Form)field.GetValue(client.GetValue(null))).Dispose();
+			client.SetValue(null, null);
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
 			typeof(Client).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
 		}
 	}

@@ -46,7 +46,7 @@ namespace dravevel {
             // 
             // cbTemplates
             // 
-            this.cbTemplates.DisplayMember = "Template.Description";
+            this.cbTemplates.DisplayMember = "Description";
             this.cbTemplates.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbTemplates.FormattingEnabled = true;
             this.cbTemplates.Location = new System.Drawing.Point(42, 43);

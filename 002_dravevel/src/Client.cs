@@ -948,18 +948,29 @@ namespace dravevel
 						sor.IspriceWithVatNull() || sor.IsamountNull() || sor.IsvatAmountNull() || sor.IstotalAmountNull()
 						)
 					{
-						decimal quantity = sor.IsquantityNull() ? 0 : sor.quantity; 
-						decimal vat = sor.IsvatNull() ? 0 : sor.vat; 
-						decimal discount = sor.IsdiscountNull() ? 0 : sor.discount; 
-
-						sor.priceWithVat = sor.price * (1 + (vat / 100)); 
-
-						sor.amount = decimal.Round(((quantity * sor.price) * (1 - (discount / 100))), 2);
-						sor.totalAmount = decimal.Round(((quantity * sor.priceWithVat) * (1 - (discount / 100))), 2);
-						sor.vatAmount = sor.totalAmount - sor.amount;
+						CalculateRow(sor);
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// A priced row's priceWithVat, amount, totalAmount and vatAmount; MainForm's rows too.
+		/// </summary>
+		internal static void CalculateRow(DataRow sor)
+		{
+			decimal quantity = sor.IsNull("quantity") ? 0 : (decimal)sor["quantity"];
+			decimal vat = sor.IsNull("vat") ? 0 : (decimal)sor["vat"];
+			decimal discount = sor.IsNull("discount") ? 0 : (decimal)sor["discount"];
+			decimal price = (decimal)sor["price"];
+			decimal priceWithVat = price * (1 + (vat / 100));
+
+			decimal amount = decimal.Round(((quantity * price) * (1 - (discount / 100))), 2);
+			decimal totalAmount = decimal.Round(((quantity * priceWithVat) * (1 - (discount / 100))), 2);
+			sor["priceWithVat"] = priceWithVat;
+			sor["amount"] = amount;
+			sor["totalAmount"] = totalAmount;
+			sor["vatAmount"] = totalAmount - amount;
 		}
 
 		// save data

@@ -151,7 +151,6 @@ namespace dravevel
 			// 
 			// btnSend
 			// 
-			this.btnSend.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnSend.Location = new System.Drawing.Point(136, 192);
 			this.btnSend.Name = "btnSend";
 			this.btnSend.Size = new System.Drawing.Size(128, 32);
@@ -270,7 +269,6 @@ namespace dravevel
 				MessageBox.Show("Virheelliset muistutuskulut!");
 				txtExpenses.SelectAll();
 				txtExpenses.Focus();
-				this.DialogResult = DialogResult.None;
 				return;
 			}
 
@@ -280,12 +278,12 @@ namespace dravevel
 			if (result.Failed)
 			{
 				MessageBox.Show(result.ErrorMessage.Trim(), "Siirto perintään epäonnistui", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				this.DialogResult = DialogResult.None;
 				return;
 			}
 			_salesOrder.movedToDeptCollection = DateTime.Now;
 			_salesOrder.status = "Siirretty perintään";
 			Client.GetInstance().SaveSalesOrders();
+			this.DialogResult = DialogResult.OK;
 		}
 	}
 }

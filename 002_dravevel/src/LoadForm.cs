@@ -75,12 +75,20 @@ namespace dravevel
 				}
 				Client.GetInstance().UpdateSalesOrderRowsFromPreviousVersions();
 				Client.GetInstance().OpenMainForm();
+				// MainForm may already be closed when showing it ran the message loop.
+				bool open = false;
 				foreach (Form f in Application.OpenForms)
 				{
 					if (f is MainForm)
 					{
 						f.FormClosed += new FormClosedEventHandler(this.MainForm_FormClosed);
+						open = true;
 					}
+				}
+				if (!open)
+				{
+					this.Close();
+					return;
 				}
 				this.Hide();
 			}

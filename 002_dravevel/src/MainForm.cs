@@ -412,24 +412,20 @@ namespace dravevel
 		}
 
 		/// <summary>
-		/// The same formula as Client.UpdateSalesOrderRowsFromPreviousVersions.
+		/// Client's row formula; a row without a price has no sums. Discount is never left null (iPost and Finvoice read it).
 		/// </summary>
 		private static void CalculateRow(DsRows.RowRow r)
 		{
+			if (r.IsdiscountNull())
+			{
+				r.discount = 0;
+			}
 			if (r.IspriceNull())
 			{
 				r["priceWithVat"] = r["amount"] = r["vatAmount"] = r["totalAmount"] = DBNull.Value;
 				return;
 			}
-			decimal quantity = r.IsquantityNull() ? 0 : r.quantity;
-			decimal vat = r.IsvatNull() ? 0 : r.vat;
-			decimal discount = r.IsdiscountNull() ? 0 : r.discount;
-
-			r.priceWithVat = r.price * (1 + (vat / 100));
-
-			r.amount = decimal.Round(((quantity * r.price) * (1 - (discount / 100))), 2);
-			r.totalAmount = decimal.Round(((quantity * r.priceWithVat) * (1 - (discount / 100))), 2);
-			r.vatAmount = r.totalAmount - r.amount;
+			Client.CalculateRow(r);
 		}
 
 		/// <summary>
@@ -575,6 +571,11 @@ namespace dravevel
 			{
 				LoadSalesOrder(salesOrder);
 			}
+			else if (_salesOrder != null)
+			{
+				// the list may have changed its status
+				cbStatus.SelectedItem = _salesOrder["status"].ToString();
+			}
 		}
 
 		private void miSave_Click(object sender, System.EventArgs e)
@@ -672,7 +673,12 @@ namespace dravevel
 			requestToPay.Remark = settings.IsrequestToPayTextNull() ? "" : settings.requestToPayText;
 			requestToPay.Amount = _salesOrder.totalSum;
 			requestsToPay.RequestToPay.AddRequestToPayRow(requestToPay);
-			ShowRequestToPay(requestToPay);
+			// Cancel leaves the row as it was: a new reminder is then not made
+			if (Client.GetInstance().ShowRequestToPay(requestToPay) == DialogResult.Cancel)
+			{
+				requestToPay.Delete();
+			}
+			Client.GetInstance().SaveRequestsToPay();
 		}
 
 		private void miDeptCollection_Click(object sender, System.EventArgs e)
@@ -742,6 +748,7 @@ namespace dravevel
 		private void btnSelectCustomer_Click(object sender, System.EventArgs e)
 		{
 			DsCustomer.CustomerRow customer = Client.GetInstance().SelectCustomer();
+			RefreshAutoCompleteLists();
 			if (customer != null)
 			{
 				SetCustomer(customer);

@@ -131,7 +131,6 @@ namespace dravevel
 			// 
 			// btnSend
 			// 
-			this.btnSend.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnSend.Location = new System.Drawing.Point(136, 232);
 			this.btnSend.Name = "btnSend";
 			this.btnSend.Size = new System.Drawing.Size(128, 32);
@@ -241,7 +240,6 @@ namespace dravevel
 			{
 				MessageBox.Show("Anna vastaanottajan sähköpostiosoite!");
 				this.txtTo.Focus();
-				this.DialogResult = DialogResult.None;
 				return;
 			}
 			try
@@ -271,11 +269,11 @@ namespace dravevel
 					_salesOrder.emailSent = DateTime.Now;
 					Client.GetInstance().SaveSalesOrders();
 				}
+				this.DialogResult = DialogResult.OK;
 			}
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message + (ex.InnerException != null ? "\n\n" + ex.InnerException.Message : ""), "Lähetys epäonnistui", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				this.DialogResult = DialogResult.None;
 			}
 			finally
 			{

@@ -216,7 +216,8 @@ namespace dravevel
 			y = AddFields(this.tabServices, "iPost/Finvoice-tunnus", "calrevioUsername", "iPost/Finvoice-salasana", "calrevioPassword",
 				"iPost/Finvoice-osoite", "calrevioUrl", "Varmuuskopiopalvelun tunnus", "backupWebServiceUsername",
 				"Varmuuskopiopalvelun salasana", "backupWebServicePassword", "Varmuuskopiopalvelun osoite", "backupWebServiceUrl",
-				"Perintä, Kreditia-osoite", "DeptCollectionKreditiaURL", "Perintä, Lindorff-osoite", "DeptCollectionLindorffURL");
+				"Perintä, Kreditia-osoite", "DeptCollectionKreditiaURL", "Perintä, Lindorff-osoite", "DeptCollectionLindorffURL",
+				"Päivitysten tarkistusosoite", "upgradeCheckUrl");
 			this.chkUseiPost.Location = new System.Drawing.Point(163, y);
 			this.chkUseiPost.Name = "chkUseiPost";
 			this.chkUseiPost.Size = new System.Drawing.Size(300, 20);

@@ -140,11 +140,12 @@ namespace dravevel
 			// tbbNew
 			// 
 			this.tbbNew.ImageIndex = 0;
-			this.tbbNew.ToolTipText = "Poista";
+			this.tbbNew.ToolTipText = "Uusi";
 			// 
 			// tbbRemove
 			// 
 			this.tbbRemove.ImageIndex = 1;
+			this.tbbRemove.ToolTipText = "Poista";
 			// 
 			// TermOfPaymentsForm
 			// 

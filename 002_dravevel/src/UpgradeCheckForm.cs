@@ -135,7 +135,8 @@ namespace dravevel
 				ASCIIEncoding encoding = new ASCIIEncoding();
 				byte[] data = encoding.GetBytes(postData);
 
-				HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(_url);
+				string url = Client.GetInstance().Settings.Settings[0].IsupgradeCheckUrlNull() ? "" : Client.GetInstance().Settings.Settings[0].upgradeCheckUrl;
+				HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.Equals("") ? _url : url);
 				webRequest.Method="POST";
 				webRequest.ContentType="application/x-www-form-urlencoded";
 				webRequest.ContentLength = data.Length;

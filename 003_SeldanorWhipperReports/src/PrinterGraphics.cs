@@ -55,7 +55,7 @@ namespace Seldanor.Whipper.Reports
 			// Text is wrapped at the given width, and the height returned covers every wrapped
 			// line.
 			float k = SetTextUnit();
-			SizeF size = _graphics.MeasureString(text, font, (int)((int)width * k), sf);
+			SizeF size = _graphics.MeasureString(text, TextFont(font), (int)((int)width * k), sf);
 			_graphics.PageUnit = GraphicsUnit.Millimeter;
 
             return size.Height / k;
@@ -96,7 +96,7 @@ namespace Seldanor.Whipper.Reports
 			rect.Y -= _topOffset;
 
 			float k = SetTextUnit();
-			_graphics.DrawString(text, font, new SolidBrush(color), new RectangleF(rect.X * k, rect.Y * k, rect.Width * k, rect.Height * k), sf);
+			_graphics.DrawString(text, TextFont(font), new SolidBrush(color), new RectangleF(rect.X * k, rect.Y * k, rect.Width * k, rect.Height * k), sf);
 			_graphics.PageUnit = GraphicsUnit.Millimeter;
         }
 
@@ -220,6 +220,11 @@ namespace Seldanor.Whipper.Reports
 		private float SetTextUnit() {
 			_graphics.PageUnit = _preview ? GraphicsUnit.Pixel : GraphicsUnit.Point;
 			return _preview ? _graphics.DpiX / 25.4f : 72 / 25.4f;
+		}
+
+		// It also sizes fonts at 96 dpi: a font given in pixels keeps its points on a printer.
+		private Font TextFont(Font font) {
+			return _preview ? font : new Font(font.FontFamily, font.SizeInPoints, font.Style, GraphicsUnit.Pixel);
 		}
     }
 }

@@ -83,6 +83,9 @@ namespace Infragistics.Win.UltraWinGrid
 			Dgv.CellBeginEdit += Dgv_CellBeginEdit;
 			Dgv.CellFormatting += Dgv_CellFormatting;
 			Dgv.DataError += (s, e) => { };
+			// An edited row goes into the data after the edit has ended, as a filtered row may leave the view then.
+			Dgv.CellBeginEdit += (s, e) => { if (!e.Cancel) ((DataRowView) Dgv.Rows[e.RowIndex].DataBoundItem).BeginEdit(); };
+			Dgv.CellEndEdit += (s, e) => BeginInvoke((MethodInvoker) ((DataRowView) Dgv.Rows[e.RowIndex].DataBoundItem).EndEdit);
 			Controls.Add(Dgv);
 		}
 

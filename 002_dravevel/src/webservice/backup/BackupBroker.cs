@@ -50,6 +50,13 @@ namespace dravevel.webservice.backup
             _backupTransferForm.CurrentThread = worker;
             // Blocks until the worker calls CloseDialog in its finally block.
             _backupTransferForm.ShowDialog();
+            // Exit happens last, after cleanup, so that a shutdown-time backup still removes
+            // its temporary file; on this thread, as Mono hangs when the worker calls it.
+            if (_closeApplication)
+            {
+                worker.Join();
+                Application.Exit();
+            }
         }
 
         private static void Upload()
@@ -124,11 +131,6 @@ namespace dravevel.webservice.backup
                 catch
                 {
                 }
-
-                // Exit happens last, after cleanup, so that a shutdown-time backup still removes
-                // its temporary file.
-                if (_closeApplication)
-                    Application.Exit();
             }
         }
 

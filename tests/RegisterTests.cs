@@ -1,0 +1,186 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using dravevel;
+using Xunit;
+
+namespace DraveVel.Tests
+{
+	public class RegisterTests
+	{
+		static void Set(Form f, string name, string text)
+		{
+			f.Controls.Find(name, true)[0].Text = text;
+		}
+
+		// Makes row i of the grid stand-in (a DataGridView inside) the active row.
+		static void Row(Form f, string grid, int i)
+		{
+			DataGridView g = (DataGridView)f.Controls.Find(grid, true)[0].Controls[0];
+			foreach (DataGridViewCell c in g.Rows[i].Cells)
+				if (c.Visible)
+				{
+					g.CurrentCell = c;
+					return;
+				}
+		}
+
+		// Clicks the form's toolbar button by its text or tooltip.
+		static void Tool(Form f, string text)
+		{
+			ToolBar bar = (ToolBar)f.Controls.Find("tbAction", true)[0];
+			foreach (ToolBarButton b in bar.Buttons)
+				if (b.Text == text || b.ToolTipText == text)
+					typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(b) });
+		}
+
+		// Mono's timer does not tick inside its own tick: the action runs after it, so the dialogs it opens are met.
+		static object On<T>(Action<T> action) where T : Form
+		{
+			return Ui.On<T>(f => f.BeginInvoke(new Action(() => action(f))));
+		}
+
+		static void NextStart()
+		{
+			Ui.Steps(On<MainForm>(f => f.Close()));
+			Data.RunProgram();
+			Ui.AssertDone();
+		}
+
+		[Fact]
+		public void CustomersAreAddedChangedRemovedAndReadAtTheNextStart()
+		{
+			string data = Data.WithSettings();
+			string saved = null, picked = null;
+			AutoCompleteStringCollection companies = null;
+			Ui.Steps(
+				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi asiakas...")),
+				On<CustomerForm>(f => { Ui.Find<TextBox>(f, "company").Text = "Alfa Oy"; Ui.Click(f, "Ok"); }),
+				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Asiakkaat...")),
+				On<CustomersForm>(f => Tool(f, "Uusi")),
+				On<CustomerForm>(f => { Ui.Find<TextBox>(f, "company").Text = "Beta Oy"; Ui.Click(f, "Ok"); }),
+				On<CustomersForm>(f => { Row(f, "gridCustomers", 1); Tool(f, "Muokkaa"); }),
+				On<CustomerForm>(f => { Ui.Find<TextBox>(f, "city").Text = "Turku"; Ui.Click(f, "Ok"); }),
+				On<CustomersForm>(f => { Row(f, "gridCustomers", 0); Tool(f, "Poista"); }),
+				Ui.Answer("Alfa Oy", DialogResult.Yes),
+				On<CustomersForm>(f => { Row(f, "gridCustomers", 0); Ui.Click(f, "Ok"); }),
+				On<MainForm>(f =>
+				{
+					saved = File.ReadAllText(Path.Combine(data, "customers.xml"));
+					picked = Ui.Find<TextBox>(f, "company").Text;
+					companies = Ui.Find<TextBox>(f, "company").AutoCompleteCustomSource;
+					f.Close();
+				}));
+			Data.RunProgram();
+			Ui.AssertDone();
+			Assert.Equal("Beta Oy", picked);
+			Assert.True(companies.Contains("Beta Oy"));
+			Assert.False(companies.Contains("Alfa Oy"));
+			Assert.Contains("<city>Turku</city>", saved);
+			Assert.DoesNotContain("Alfa Oy", saved);
+
+			NextStart();
+			DsCustomer.CustomerRow beta = Client.GetInstance().GetCustomer(102);
+			Assert.Equal(1, Client.GetInstance().Customers.Customer.Count);
+			Assert.Equal("Beta Oy", beta.company);
+			Assert.Equal("Turku", beta.city);
+		}
+
+		[Fact]
+		public void CustomerNumbersFollowTheHighest()
+		{
+			string data = Data.WithSettings();
+			File.WriteAllText(Path.Combine(data, "customers.xml"), "<DsCustomer><Customer><custNo>120</custNo></Customer><Customer><custNo>105</custNo></Customer></DsCustomer>");
+			Ui.Steps(
+				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi asiakas...")),
+				On<CustomerForm>(f => { Ui.Find<TextBox>(f, "company").Text = "Gamma Oy"; Ui.Click(f, "Ok"); }),
+				On<MainForm>(f => f.Close()));
+			Data.RunProgram();
+			Ui.AssertDone();
+			Assert.Equal("Gamma Oy", Client.GetInstance().GetCustomer(121).company);
+		}
+
+		[Fact]
+		public void ItemsAreAddedChangedRemovedWithAQuestionAndReadAtTheNextStart()
+		{
+			string data = Data.WithSettings();
+			string saved = null;
+			Ui.Steps(
+				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi tuote...")),
+				On<ItemForm>(f => { Set(f, "txtCode", "A1"); Set(f, "txtName", "Ruuvi"); Ui.Click(f, "Ok"); }),
+				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi tuote...")),
+				On<ItemForm>(f => { Set(f, "txtCode", "B2"); Set(f, "txtName", "Mutteri"); Set(f, "txtUnit", "kpl"); Set(f, "txtVat", "24"); Ui.Click(f, "Ok"); }),
+				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Muokkaa tuotetta...")),
+				On<ItemsForm>(f => { Row(f, "gridItems", 1); Ui.Click(f, "Ok"); }),
+				On<ItemForm>(f => { Set(f, "txtPrice", "2,50"); Ui.Click(f, "Ok"); }),
+				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Tuotteet...")),
+				On<ItemsForm>(f => { Row(f, "gridItems", 0); Tool(f, "Poista"); }),
+				Ui.Answer("A1", DialogResult.No),
+				On<ItemsForm>(f => Tool(f, "Poista")),
+				Ui.Answer("A1", DialogResult.Yes),
+				On<ItemsForm>(f => { saved = File.ReadAllText(Path.Combine(data, "items.xml")); Ui.Click(f, "Poistu"); }),
+				On<MainForm>(f => f.Close()));
+			Data.RunProgram();
+			Ui.AssertDone();
+			Assert.DoesNotContain("A1", saved);
+			Assert.Contains("<price>2.50</price>", saved);
+
+			NextStart();
+			DsItem._ItemRow item = Client.GetInstance().Items._Item[0];
+			Assert.Equal(1, Client.GetInstance().Items._Item.Count);
+			Assert.Equal(new object[] { "B2", "Mutteri", "kpl", 2.50m, 24m }, item.ItemArray);
+		}
+
+		[Fact]
+		public void TermsOfPaymentAreAddedChangedRemovedAndReadAtTheNextStart()
+		{
+			string data = Data.WithSettings();
+			string saved = null, picked = null;
+			Ui.Steps(
+				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi maksuehto...")),
+				On<TermOfPaymentForm>(f => { Set(f, "txtName", "60 päivää netto"); Set(f, "txtBatchDate", "60"); Ui.Click(f, "Ok"); }),
+				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Muokkaa maksuehtoa...")),
+				On<TermOfPaymentsForm>(f => { Row(f, "gridTermOfPayments", 5); Ui.Click(f, "Ok"); }),
+				On<TermOfPaymentForm>(f => { Set(f, "txtBatchDate", "45"); Ui.Click(f, "Ok"); }),
+				On<MainForm>(f => Ui.Click(f, "...")),
+				On<TermOfPaymentsForm>(f => { Row(f, "gridTermOfPayments", 0); Tool(f, "Poista"); }),
+				Ui.Answer("14 päivää netto", DialogResult.Yes),
+				On<TermOfPaymentsForm>(f => { Row(f, "gridTermOfPayments", 4); Ui.Click(f, "Ok"); }),
+				On<MainForm>(f =>
+				{
+					saved = File.ReadAllText(Path.Combine(data, "termofpayments.xml"));
+					picked = f.Controls.Find("txtTermOfPayment", true)[0].Text;
+					f.Close();
+				}));
+			Data.RunProgram();
+			Ui.AssertDone();
+			Assert.Equal("60 päivää netto", picked);
+			Assert.Contains("<increase>45</increase>", saved);
+			Assert.DoesNotContain("14 päivää", saved);
+
+			NextStart();
+			DsTermOfPayment.TermOfPaymentDataTable terms = Client.GetInstance().TermOfPayments.TermOfPayment;
+			Assert.Equal(5, terms.Count);
+			Assert.Equal("60 päivää netto", terms[4].name);
+			Assert.Equal(45, terms[4].increase);
+		}
+
+		[Fact]
+		public void TermOfPaymentFormRefusesAnEmptyAndATakenName()
+		{
+			Data.WithSettings();
+			Ui.Steps(
+				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi maksuehto...")),
+				On<TermOfPaymentForm>(f => Ui.Click(f, "Ok")),
+				Ui.Answer("tyhjä", DialogResult.OK),
+				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi maksuehto...")),
+				On<TermOfPaymentForm>(f => { Set(f, "txtName", " 14 PÄIVÄÄ NETTO"); Ui.Click(f, "Ok"); }),
+				Ui.Answer("käytössä", DialogResult.OK),
+				On<MainForm>(f => f.Close()));
+			Data.RunProgram();
+			Ui.AssertDone();
+			Assert.Equal(5, Client.GetInstance().TermOfPayments.TermOfPayment.Count);
+		}
+	}
+}

@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using dravevel;
+using Seldanor.Whipper.Bl;
+using Seldanor.Whipper.Reports;
+using Xunit;
+
+namespace DraveVel.Tests
+{
+	public class RequestToPayTests
+	{
+		class Recorder : IGraphics
+		{
+			public List<string> Texts = new List<string>();
+
+			public float MeasureTextBoxHeight(string text, Font font, HAlign hAlign, float width) { return 0; }
+			public void DrawTextBox(string text, Font font, Color color, HAlign hAlign, VAlign vAlign, RectangleF rect) { Texts.Add(text); }
+			public void DrawLine(LineStyle lineStyle, LineWeight lineWeight, Color color, float x1, float y1, float x2, float y2) { }
+			public void DrawImage(Image image, RectangleF rect) { }
+			public void DrawRectangle(LineStyle lineStyle, LineWeight lineWeight, Color lineColor, RectangleF rect) { }
+			public void FillRectangle(Color fillColor, RectangleF rect) { }
+		}
+
+		// Mono fires no timer tick while one runs, so an action that opens a dialog runs after the tick.
+		static object Opening<T>(Action<T> action) where T : Form
+		{
+			return Ui.On<T>(f => f.BeginInvoke((MethodInvoker)delegate { action(f); }));
+		}
+
+		// Runs the program: an invoice of 2 x 100 + 24 % VAT, then for each reminder Tiedosto > Maksukehotus > Uusi maksukehotus... and its steps.
+		static void OnNewReminders(params object[][] reminders)
+		{
+			List<object> all = new List<object>();
+			all.Add(Opening<MainForm>(f => { Ui.Find<TextBox>(f, "company").Text = "Asiakas Ab"; Ui.Click(f, "Lisää rivi..."); }));
+			all.Add(Ui.On<SalesOrderRowForm>(f =>
+			{
+				Ui.Find<TextBox>(f, "quantity").Text = "2";
+				Ui.Find<TextBox>(f, "price").Text = "100";
+				Ui.Find<TextBox>(f, "vat").Text = "24";
+				Ui.Click(f, "Ok");
+			}));
+			foreach (object[] reminder in reminders)
+			{
+				all.Add(Opening<MainForm>(f => Ui.Menu(f, "Tiedosto", "Maksukehotus", "Uusi maksukehotus...")));
+				all.AddRange(reminder);
+			}
+			all.Add(Ui.On<MainForm>(f => f.Close()));
+			Ui.Steps(all.ToArray());
+			Data.RunProgram();
+			Ui.AssertDone();
+		}
+
+		[Fact]
+		public void ANewReminderIsSavedOnOkAndReadAgain()
+		{
+			Data.WithSettings(s => s.requestToPayText = "Maksakaa pian");
+			OnNewReminders(
+				new object[] { Ui.On<RequestToPayForm>(f => Ui.Click(f, "Poistu")) },
+				new object[] { Ui.On<RequestToPayForm>(f => { Ui.Find<TextBox>(f, "Maksakaa pian").Text += " heti"; Ui.Click(f, "Ok"); }) });
+
+			Ui.Steps(Ui.On<MainForm>(f => f.Close()));
+			Data.RunProgram();
+			Ui.AssertDone();
+			DsRequestToPay.RequestToPayDataTable read = Client.GetInstance().RequestsToPay.RequestToPay;
+			Assert.Equal(1, read.Count);
+			Assert.Equal(Client.GetInstance().SalesOrders.SalesOrder[0].orderNo, read[0].OrderNo);
+			Assert.Equal(1, read[0].No);
+			Assert.Equal(DateTime.Today, read[0].RequestToPayDate);
+			Assert.Equal("Maksakaa pian heti", read[0].Remark);
+			Assert.Equal(248m, read[0].Amount);
+		}
+
+		[Fact]
+		public void ThePrintedReminderCarriesItsTitleTheInvoiceNoAndTheUnpaidSum()
+		{
+			Data.WithSettings(s => { s.person = ""; s.address = "Katu 1"; s.postcode = "00100"; s.city = "Helsinki"; });
+			OnNewReminders(new object[] { Ui.On<RequestToPayForm>(f => Ui.Click(f, "Ok")) });
+			DsRequestToPay.RequestToPayRow reminder = Client.GetInstance().RequestsToPay.RequestToPay[0];
+
+			foreach (string language in new string[] { "FI", "SE" })
+			{
+				Recorder printed = new Recorder();
+				((Report)Reports.Instance.GetRequestToPay(reminder, language, language == "FI", true)).Render(() => printed);
+				Assert.Contains(language == "FI" ? "MAKSUKEHOTUS" : "BETALNINGSANMODAN", printed.Texts);
+				Assert.Contains(reminder.OrderNo.ToString(), printed.Texts);
+				Assert.Contains("248,00", printed.Texts);
+			}
+		}
+
+		[Fact]
+		public void TheIPostButtonRefusesWhileUnlicensed()
+		{
+			Data.WithSettings(s => { s.calrevioUsername = "tunnus"; s.calrevioPassword = "salasana"; s.useiPost = true; });
+			OnNewReminders(new object[] {
+				Opening<RequestToPayForm>(f =>
+				{
+					ToolBar toolBar = Ui.Find<ToolBar>(f, "");
+					foreach (ToolBarButton b in toolBar.Buttons)
+						if (b.ToolTipText.Contains("iPost") && b.Visible)
+							typeof(ToolBar).GetMethod("OnButtonClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+								.Invoke(toolBar, new object[] { new ToolBarButtonClickEventArgs(b) });
+				}),
+				Ui.Answer("lisenssi", DialogResult.OK),
+				Ui.On<RequestToPayForm>(f => Ui.Click(f, "Ok")) });
+			Assert.True(Client.GetInstance().RequestsToPay.RequestToPay[0].IsiPostSentNull());
+		}
+	}
+}
