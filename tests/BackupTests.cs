@@ -68,10 +68,20 @@ namespace DraveVel.Tests
 		[Fact]
 		public void WrongPasswordShowsTheServiceMessage()
 		{
+			string shown = null;
 			Service("väärä");
+			// The upload thread shows the answer in a box of its own, before or behind the transfer dialog.
 			Run(Ui.On<MainForm>(f => { Ui.Menu(f, "Tiedosto", "Varmuuskopio", "Lähetä varmuuskopio etäpalvelimelle"); f.Close(); }),
-				Ui.Answer("Virheellinen käyttäjätunnus tai salasana.", DialogResult.OK),
+				Ui.On<Form>(f =>
+				{
+					Form box;
+					while ((box = Application.OpenForms.Cast<Form>().FirstOrDefault(b => Ui.MessageText(b) != "")) == null)
+						Application.DoEvents();
+					shown = Ui.MessageText(box);
+					box.BeginInvoke((MethodInvoker)delegate { box.DialogResult = DialogResult.OK; });
+				}),
 				Ui.Answer("Lähetetäänkö varmuuskopiot?", DialogResult.No));
+			Assert.Equal("Virheellinen käyttäjätunnus tai salasana.", shown);
 		}
 	}
 }

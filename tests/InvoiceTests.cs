@@ -21,15 +21,9 @@ namespace DraveVel.Tests
 				}
 		}
 
-		// The action runs after the tick, so that a dialog it opens is met by the next step.
-		static object On<T>(Action<T> action) where T : Form
-		{
-			return Ui.On<T>(f => f.BeginInvoke(new Action(() => action(f))));
-		}
-
 		static object Row(string code, string quantity, string price, string discount)
 		{
-			return On<SalesOrderRowForm>(f =>
+			return Ui.On<SalesOrderRowForm>(f =>
 			{
 				Ui.Find<TextBox>(f, "code").Text = code;
 				Ui.Find<TextBox>(f, "quantity").Text = quantity;
@@ -45,18 +39,18 @@ namespace DraveVel.Tests
 		{
 			List<object> steps = new List<object>
 			{
-				On<MainForm>(f =>
+				Ui.On<MainForm>(f =>
 				{
 					Ui.Find<TextBox>(f, "company").Text = "Asiakas Oy";
 					Ui.Click(f, "Uusi asiakas");
 					Ui.Click(f, "...");
 				}),
-				On<TermOfPaymentsForm>(f => { Pick(f, "gridTermOfPayments", 0); Ui.Click(f, "Ok"); }),
-				On<MainForm>(f => Ui.Click(f, "Lisää rivi...")),
+				Ui.On<TermOfPaymentsForm>(f => { Pick(f, "gridTermOfPayments", 0); Ui.Click(f, "Ok"); }),
+				Ui.On<MainForm>(f => Ui.Click(f, "Lisää rivi...")),
 				Row("A", "2", "50", ""),
-				On<MainForm>(f => Ui.Click(f, "Lisää rivi...")),
+				Ui.On<MainForm>(f => Ui.Click(f, "Lisää rivi...")),
 				Row("B", "13", "7", "15"),
-				On<MainForm>(f => Ui.Menu(f, "Tiedosto", "Tallenna"))
+				Ui.On<MainForm>(f => Ui.Menu(f, "Tiedosto", "Tallenna"))
 			};
 			steps.AddRange(then);
 			return steps.ToArray();
@@ -73,16 +67,16 @@ namespace DraveVel.Tests
 		public void AnInvoiceOfTwoRowsIsSavedAndOpenedAgain()
 		{
 			string data = Data.WithSettings();
-			Ui.Steps(Invoice(On<MainForm>(f => f.Close())));
+			Ui.Steps(Invoice(Ui.On<MainForm>(f => f.Close())));
 			Data.RunProgram();
 			Ui.AssertDone();
 
 			int shownRows = 0;
 			string totals = null;
 			Ui.Steps(
-				On<MainForm>(f => Ui.Menu(f, "Tiedosto", "Avaa lasku...")),
-				On<SalesOrdersForm>(f => { Pick(f, "gridOrders", 0); Ui.Click(f, "Ok"); }),
-				On<MainForm>(f =>
+				Ui.On<MainForm>(f => Ui.Menu(f, "Tiedosto", "Avaa lasku...")),
+				Ui.On<SalesOrdersForm>(f => { Pick(f, "gridOrders", 0); Ui.Click(f, "Ok"); }),
+				Ui.On<MainForm>(f =>
 				{
 					shownRows = ((DataGridView)f.Controls.Find("gridRows", true)[0]).Rows.Count;
 					totals = f.Controls.Find("lblTotals", true)[0].Text;
@@ -115,9 +109,9 @@ namespace DraveVel.Tests
 			string data = Data.WithSettings();
 			string title = null;
 			Ui.Steps(Invoice(
-				On<MainForm>(f => Ui.Menu(f, "Tiedosto", "Kopioi / hyvityslasku...")),
-				On<CopyForm>(f => { Ui.Find<RadioButton>(f, "Hyvityslasku").Checked = true; Ui.Click(f, "Ok"); }),
-				On<MainForm>(f => { title = f.Text; f.Close(); })));
+				Ui.On<MainForm>(f => Ui.Menu(f, "Tiedosto", "Kopioi / hyvityslasku...")),
+				Ui.On<CopyForm>(f => { Ui.Find<RadioButton>(f, "Hyvityslasku").Checked = true; Ui.Click(f, "Ok"); }),
+				Ui.On<MainForm>(f => { title = f.Text; f.Close(); })));
 			Data.RunProgram();
 			Ui.AssertDone();
 
@@ -150,15 +144,15 @@ namespace DraveVel.Tests
 			orders.WriteXml(Path.Combine(data, "salesorders.xml"));
 			string open = null, paid = null;
 			Ui.Steps(
-				On<MainForm>(f => Ui.Menu(f, "Tiedosto", "Avaa lasku...")),
-				On<SalesOrdersForm>(f =>
+				Ui.On<MainForm>(f => Ui.Menu(f, "Tiedosto", "Avaa lasku...")),
+				Ui.On<SalesOrdersForm>(f =>
 				{
 					open = Shown(f);
 					((ComboBox)f.Controls.Find("cbFilter", true)[0]).SelectedItem = "Maksettu";
 					paid = Shown(f);
 					Ui.Click(f, "Poistu");
 				}),
-				On<MainForm>(f => f.Close()));
+				Ui.On<MainForm>(f => f.Close()));
 			Data.RunProgram();
 			Ui.AssertDone();
 			Assert.Equal("101 103 ", open);

@@ -35,15 +35,9 @@ namespace DraveVel.Tests
 					typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(b) });
 		}
 
-		// Mono's timer does not tick inside its own tick: the action runs after it, so the dialogs it opens are met.
-		static object On<T>(Action<T> action) where T : Form
-		{
-			return Ui.On<T>(f => f.BeginInvoke(new Action(() => action(f))));
-		}
-
 		static void NextStart()
 		{
-			Ui.Steps(On<MainForm>(f => f.Close()));
+			Ui.Steps(Ui.On<MainForm>(f => f.Close()));
 			Data.RunProgram();
 			Ui.AssertDone();
 		}
@@ -55,17 +49,17 @@ namespace DraveVel.Tests
 			string saved = null, picked = null;
 			AutoCompleteStringCollection companies = null;
 			Ui.Steps(
-				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi asiakas...")),
-				On<CustomerForm>(f => { Ui.Find<TextBox>(f, "company").Text = "Alfa Oy"; Ui.Click(f, "Ok"); }),
-				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Asiakkaat...")),
-				On<CustomersForm>(f => Tool(f, "Uusi")),
-				On<CustomerForm>(f => { Ui.Find<TextBox>(f, "company").Text = "Beta Oy"; Ui.Click(f, "Ok"); }),
-				On<CustomersForm>(f => { Row(f, "gridCustomers", 1); Tool(f, "Muokkaa"); }),
-				On<CustomerForm>(f => { Ui.Find<TextBox>(f, "city").Text = "Turku"; Ui.Click(f, "Ok"); }),
-				On<CustomersForm>(f => { Row(f, "gridCustomers", 0); Tool(f, "Poista"); }),
+				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi asiakas...")),
+				Ui.On<CustomerForm>(f => { Ui.Find<TextBox>(f, "company").Text = "Alfa Oy"; Ui.Click(f, "Ok"); }),
+				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Asiakkaat...")),
+				Ui.On<CustomersForm>(f => Tool(f, "Uusi")),
+				Ui.On<CustomerForm>(f => { Ui.Find<TextBox>(f, "company").Text = "Beta Oy"; Ui.Click(f, "Ok"); }),
+				Ui.On<CustomersForm>(f => { Row(f, "gridCustomers", 1); Tool(f, "Muokkaa"); }),
+				Ui.On<CustomerForm>(f => { Ui.Find<TextBox>(f, "city").Text = "Turku"; Ui.Click(f, "Ok"); }),
+				Ui.On<CustomersForm>(f => { Row(f, "gridCustomers", 0); Tool(f, "Poista"); }),
 				Ui.Answer("Alfa Oy", DialogResult.Yes),
-				On<CustomersForm>(f => { Row(f, "gridCustomers", 0); Ui.Click(f, "Ok"); }),
-				On<MainForm>(f =>
+				Ui.On<CustomersForm>(f => { Row(f, "gridCustomers", 0); Ui.Click(f, "Ok"); }),
+				Ui.On<MainForm>(f =>
 				{
 					saved = File.ReadAllText(Path.Combine(data, "customers.xml"));
 					picked = Ui.Find<TextBox>(f, "company").Text;
@@ -93,9 +87,9 @@ namespace DraveVel.Tests
 			string data = Data.WithSettings();
 			File.WriteAllText(Path.Combine(data, "customers.xml"), "<DsCustomer><Customer><custNo>120</custNo></Customer><Customer><custNo>105</custNo></Customer></DsCustomer>");
 			Ui.Steps(
-				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi asiakas...")),
-				On<CustomerForm>(f => { Ui.Find<TextBox>(f, "company").Text = "Gamma Oy"; Ui.Click(f, "Ok"); }),
-				On<MainForm>(f => f.Close()));
+				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi asiakas...")),
+				Ui.On<CustomerForm>(f => { Ui.Find<TextBox>(f, "company").Text = "Gamma Oy"; Ui.Click(f, "Ok"); }),
+				Ui.On<MainForm>(f => f.Close()));
 			Data.RunProgram();
 			Ui.AssertDone();
 			Assert.Equal("Gamma Oy", Client.GetInstance().GetCustomer(121).company);
@@ -107,20 +101,20 @@ namespace DraveVel.Tests
 			string data = Data.WithSettings();
 			string saved = null;
 			Ui.Steps(
-				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi tuote...")),
-				On<ItemForm>(f => { Set(f, "txtCode", "A1"); Set(f, "txtName", "Ruuvi"); Ui.Click(f, "Ok"); }),
-				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi tuote...")),
-				On<ItemForm>(f => { Set(f, "txtCode", "B2"); Set(f, "txtName", "Mutteri"); Set(f, "txtUnit", "kpl"); Set(f, "txtVat", "24"); Ui.Click(f, "Ok"); }),
-				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Muokkaa tuotetta...")),
-				On<ItemsForm>(f => { Row(f, "gridItems", 1); Ui.Click(f, "Ok"); }),
-				On<ItemForm>(f => { Set(f, "txtPrice", "2,50"); Ui.Click(f, "Ok"); }),
-				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Tuotteet...")),
-				On<ItemsForm>(f => { Row(f, "gridItems", 0); Tool(f, "Poista"); }),
+				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi tuote...")),
+				Ui.On<ItemForm>(f => { Set(f, "txtCode", "A1"); Set(f, "txtName", "Ruuvi"); Ui.Click(f, "Ok"); }),
+				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi tuote...")),
+				Ui.On<ItemForm>(f => { Set(f, "txtCode", "B2"); Set(f, "txtName", "Mutteri"); Set(f, "txtUnit", "kpl"); Set(f, "txtVat", "24"); Ui.Click(f, "Ok"); }),
+				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Muokkaa tuotetta...")),
+				Ui.On<ItemsForm>(f => { Row(f, "gridItems", 1); Ui.Click(f, "Ok"); }),
+				Ui.On<ItemForm>(f => { Set(f, "txtPrice", "2,50"); Ui.Click(f, "Ok"); }),
+				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Tuotteet...")),
+				Ui.On<ItemsForm>(f => { Row(f, "gridItems", 0); Tool(f, "Poista"); }),
 				Ui.Answer("A1", DialogResult.No),
-				On<ItemsForm>(f => Tool(f, "Poista")),
+				Ui.On<ItemsForm>(f => Tool(f, "Poista")),
 				Ui.Answer("A1", DialogResult.Yes),
-				On<ItemsForm>(f => { saved = File.ReadAllText(Path.Combine(data, "items.xml")); Ui.Click(f, "Poistu"); }),
-				On<MainForm>(f => f.Close()));
+				Ui.On<ItemsForm>(f => { saved = File.ReadAllText(Path.Combine(data, "items.xml")); Ui.Click(f, "Poistu"); }),
+				Ui.On<MainForm>(f => f.Close()));
 			Data.RunProgram();
 			Ui.AssertDone();
 			Assert.DoesNotContain("A1", saved);
@@ -138,16 +132,16 @@ namespace DraveVel.Tests
 			string data = Data.WithSettings();
 			string saved = null, picked = null;
 			Ui.Steps(
-				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi maksuehto...")),
-				On<TermOfPaymentForm>(f => { Set(f, "txtName", "60 päivää netto"); Set(f, "txtBatchDate", "60"); Ui.Click(f, "Ok"); }),
-				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Muokkaa maksuehtoa...")),
-				On<TermOfPaymentsForm>(f => { Row(f, "gridTermOfPayments", 5); Ui.Click(f, "Ok"); }),
-				On<TermOfPaymentForm>(f => { Set(f, "txtBatchDate", "45"); Ui.Click(f, "Ok"); }),
-				On<MainForm>(f => Ui.Click(f, "...")),
-				On<TermOfPaymentsForm>(f => { Row(f, "gridTermOfPayments", 0); Tool(f, "Poista"); }),
+				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi maksuehto...")),
+				Ui.On<TermOfPaymentForm>(f => { Set(f, "txtName", "60 päivää netto"); Set(f, "txtBatchDate", "60"); Ui.Click(f, "Ok"); }),
+				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Muokkaa maksuehtoa...")),
+				Ui.On<TermOfPaymentsForm>(f => { Row(f, "gridTermOfPayments", 5); Ui.Click(f, "Ok"); }),
+				Ui.On<TermOfPaymentForm>(f => { Set(f, "txtBatchDate", "45"); Ui.Click(f, "Ok"); }),
+				Ui.On<MainForm>(f => Ui.Click(f, "...")),
+				Ui.On<TermOfPaymentsForm>(f => { Row(f, "gridTermOfPayments", 0); Tool(f, "Poista"); }),
 				Ui.Answer("14 päivää netto", DialogResult.Yes),
-				On<TermOfPaymentsForm>(f => { Row(f, "gridTermOfPayments", 4); Ui.Click(f, "Ok"); }),
-				On<MainForm>(f =>
+				Ui.On<TermOfPaymentsForm>(f => { Row(f, "gridTermOfPayments", 4); Ui.Click(f, "Ok"); }),
+				Ui.On<MainForm>(f =>
 				{
 					saved = File.ReadAllText(Path.Combine(data, "termofpayments.xml"));
 					picked = f.Controls.Find("txtTermOfPayment", true)[0].Text;
@@ -171,13 +165,13 @@ namespace DraveVel.Tests
 		{
 			Data.WithSettings();
 			Ui.Steps(
-				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi maksuehto...")),
-				On<TermOfPaymentForm>(f => Ui.Click(f, "Ok")),
+				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi maksuehto...")),
+				Ui.On<TermOfPaymentForm>(f => Ui.Click(f, "Ok")),
 				Ui.Answer("tyhjä", DialogResult.OK),
-				On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi maksuehto...")),
-				On<TermOfPaymentForm>(f => { Set(f, "txtName", " 14 PÄIVÄÄ NETTO"); Ui.Click(f, "Ok"); }),
+				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi maksuehto...")),
+				Ui.On<TermOfPaymentForm>(f => { Set(f, "txtName", " 14 PÄIVÄÄ NETTO"); Ui.Click(f, "Ok"); }),
 				Ui.Answer("käytössä", DialogResult.OK),
-				On<MainForm>(f => f.Close()));
+				Ui.On<MainForm>(f => f.Close()));
 			Data.RunProgram();
 			Ui.AssertDone();
 			Assert.Equal(5, Client.GetInstance().TermOfPayments.TermOfPayment.Count);

@@ -23,17 +23,11 @@ namespace DraveVel.Tests
 			public void FillRectangle(Color fillColor, RectangleF rect) { }
 		}
 
-		// Mono fires no timer tick while one runs, so an action that opens a dialog runs after the tick.
-		static object Opening<T>(Action<T> action) where T : Form
-		{
-			return Ui.On<T>(f => f.BeginInvoke((MethodInvoker)delegate { action(f); }));
-		}
-
 		// Runs the program: an invoice of 2 x 100 + 24 % VAT, then for each reminder Tiedosto > Maksukehotus > Uusi maksukehotus... and its steps.
 		static void OnNewReminders(params object[][] reminders)
 		{
 			List<object> all = new List<object>();
-			all.Add(Opening<MainForm>(f => { Ui.Find<TextBox>(f, "company").Text = "Asiakas Ab"; Ui.Click(f, "Lisää rivi..."); }));
+			all.Add(Ui.On<MainForm>(f => { Ui.Find<TextBox>(f, "company").Text = "Asiakas Ab"; Ui.Click(f, "Lisää rivi..."); }));
 			all.Add(Ui.On<SalesOrderRowForm>(f =>
 			{
 				Ui.Find<TextBox>(f, "quantity").Text = "2";
@@ -43,7 +37,7 @@ namespace DraveVel.Tests
 			}));
 			foreach (object[] reminder in reminders)
 			{
-				all.Add(Opening<MainForm>(f => Ui.Menu(f, "Tiedosto", "Maksukehotus", "Uusi maksukehotus...")));
+				all.Add(Ui.On<MainForm>(f => Ui.Menu(f, "Tiedosto", "Maksukehotus", "Uusi maksukehotus...")));
 				all.AddRange(reminder);
 			}
 			all.Add(Ui.On<MainForm>(f => f.Close()));
@@ -94,7 +88,7 @@ namespace DraveVel.Tests
 		{
 			Data.WithSettings(s => { s.calrevioUsername = "tunnus"; s.calrevioPassword = "salasana"; s.useiPost = true; });
 			OnNewReminders(new object[] {
-				Opening<RequestToPayForm>(f =>
+				Ui.On<RequestToPayForm>(f =>
 				{
 					ToolBar toolBar = Ui.Find<ToolBar>(f, "");
 					foreach (ToolBarButton b in toolBar.Buttons)

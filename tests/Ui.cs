@@ -64,9 +64,16 @@ namespace DraveVel.Tests
 			Form f = FrontForm();
 			if (f == null)
 			{
-				// Under Mono the program's loop may outlive its last form: end it once all is done.
+				// Under Mono the program's loop may outlive its last form: its quit message went to the
+				// closed LoadForm's window and was dropped. End it once all is done, through a context
+				// with no form, whose quit goes to Mono's own hidden window.
 				if (_steps.Count == 0 && ++_idle > 10 && !AnyVisible())
+				{
+					Type thread = typeof(Application).GetNestedType("MWFThread", BindingFlags.NonPublic);
+					object current = thread.GetProperty("Current").GetValue(null);
+					((ApplicationContext)thread.GetProperty("Context").GetValue(current)).MainForm = null;
 					Application.ExitThread();
+				}
 				return;
 			}
 			_idle = 0;
@@ -208,16 +215,15 @@ namespace DraveVel.Tests
 		/// <summary>Runs Client.Main as a new start of the program would, with a new Client.</summary>
 		public static void RunProgram()
 		{
-			// The last start's forms go with it, and no finalizer disposes a form while this one runs.
 			FieldInfo client = typeof(Client).GetField("_client", BindingFlags.NonPublic | BindingFlags.Static);
+			client.SetValue(null, null);
+			typeof(Client).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
+			// The forms the Client keeps go with this start: under Mono a dialog left to its finalizer
+			// lays out its closed owner and brings the process down.
 			if (client.GetValue(null) != null)
 				foreach (FieldInfo field in typeof(Client).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
 					if (typeof(Form).IsAssignableFrom(field.FieldType) && field.GetValue(client.GetValue(null)) != null)
 						((Form)field.GetValue(client.GetValue(null))).Dispose();
-			client.SetValue(null, null);
-			GC.Collect();
-			GC.WaitForPendingFinalizers();
-			typeof(Client).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
 		}
 	}
 }
