@@ -33,6 +33,24 @@ namespace DraveVel.Tests
 		}
 
 		[Fact]
+		public void TheHelpMenuShowsHelpTheFinvoiceAdvertAndAbout()
+		{
+			Data.WithSettings();
+			string shown = "";
+			Ui.Steps(
+				Ui.On<MainForm>(f => Ui.Menu(f, "Ohje", "Ohje")),
+				Ui.On<HelpForm>(f => { shown += f.Text + "|"; Ui.Click(f, "Sulje"); }),
+				Ui.On<MainForm>(f => Ui.Menu(f, "Ohje", "Finvoice")),
+				Ui.On<FinvoiceAdvertForm>(f => { shown += f.Text + "|"; Ui.Click(f, "Sulje"); }),
+				Ui.On<MainForm>(f => Ui.Menu(f, "Ohje", "Tietoja")),
+				Ui.On<AboutForm>(f => { shown += f.Text; Ui.Click(f, "Sulje"); }),
+				Ui.On<MainForm>(f => f.Close()));
+			Data.RunProgram();
+			Ui.AssertDone();
+			Assert.Equal("Ohje|Finvoice-verkkolasku|Tietoja DraveVelistä", shown);
+		}
+
+		[Fact]
 		public void CheckLicenseRefusesAWrongFormAndAWrongKey()
 		{
 			Client client = Client.GetInstance();

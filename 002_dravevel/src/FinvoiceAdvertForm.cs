@@ -1,77 +1,12 @@
-using System;
-using System.Windows.Forms;
-
 namespace dravevel
 {
-	public class FinvoiceAdvertForm : System.Windows.Forms.Form
+	/// <summary>The Finvoice advert: the help form's window with a title and text of its own.</summary>
+	public class FinvoiceAdvertForm : HelpForm
 	{
-		private System.Windows.Forms.TextBox txtText;
-		private System.Windows.Forms.Button btnClose;
-		private System.ComponentModel.Container components = null;
-
 		public FinvoiceAdvertForm()
 		{
-			InitializeComponent();
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
-		}
-
-		#region Windows Form Designer generated code
-		private void InitializeComponent()
-		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FinvoiceAdvertForm));
-			this.txtText = new System.Windows.Forms.TextBox();
-			this.btnClose = new System.Windows.Forms.Button();
-			this.SuspendLayout();
-			// 
-			// txtText
-			// 
-			this.txtText.Location = new System.Drawing.Point(8, 8);
-			this.txtText.Multiline = true;
-			this.txtText.Name = "txtText";
-			this.txtText.ReadOnly = true;
-			this.txtText.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-			this.txtText.Size = new System.Drawing.Size(424, 200);
-			this.txtText.TabIndex = 1;
-			this.txtText.Text = "Finvoice on pankkien verkkolaskumuoto. Verkkolasku kulkee sähköisesti suoraan vastaanottajan verkkopankkiin tai taloushallinnon järjestelmään: ei tulostusta, kirjekuoria eikä postimaksuja.\r\n\r\nDraveVel lähettää laskun Finvoice-verkkolaskuna välityspalvelun kautta. Tarvitset asiakkaan verkkolaskuosoitteen ja välittäjätunnuksen (asiakastiedot) sekä palvelun käyttäjätunnuksen (asetukset).";
-			// 
-			// btnClose
-			// 
-			this.btnClose.DialogResult = System.Windows.Forms.DialogResult.OK;
-			this.btnClose.Location = new System.Drawing.Point(156, 216);
-			this.btnClose.Name = "btnClose";
-			this.btnClose.Size = new System.Drawing.Size(128, 32);
-			this.btnClose.TabIndex = 0;
-			this.btnClose.Text = "Sulje";
-			// 
-			// FinvoiceAdvertForm
-			// 
-			this.AcceptButton = this.btnClose;
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-			this.CancelButton = this.btnClose;
-			this.ClientSize = new System.Drawing.Size(440, 256);
-			this.Controls.Add(this.btnClose);
-			this.Controls.Add(this.txtText);
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
-			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
-			this.MaximizeBox = false;
-			this.MinimizeBox = false;
-			this.Name = "FinvoiceAdvertForm";
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Finvoice-verkkolasku";
-			this.ResumeLayout(false);
-
+			this.txtText.Text = "Finvoice on pankkien verkkolaskumuoto. Verkkolasku kulkee sähköisesti suoraan vastaanottajan verkkopankkiin tai taloushallinnon järjestelmään: ei tulostusta, kirjekuoria eikä postimaksuja.\r\n\r\nDraveVel lähettää laskun Finvoice-verkkolaskuna välityspalvelun kautta. Tarvitset asiakkaan verkkolaskuosoitteen ja välittäjätunnuksen (asiakastiedot) sekä palvelun käyttäjätunnuksen (asetukset).";
 		}
-		#endregion
 	}
 }

@@ -5,7 +5,7 @@ namespace dravevel
 {
 	public class HelpForm : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.TextBox txtText;
+		protected System.Windows.Forms.TextBox txtText;
 		private System.Windows.Forms.Button btnClose;
 		private System.ComponentModel.Container components = null;
 
