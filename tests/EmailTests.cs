@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -16,15 +15,6 @@ namespace DraveVel.Tests
 {
 	public class EmailTests
 	{
-		static int FreePort()
-		{
-			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
-			return port;
-		}
-
 		/// <summary>A new invoice to Asiakas Oy sent from MainForm to 127.0.0.1:port; the steps after the send; the saved invoice.</summary>
 		static DsSalesOrder.SalesOrderRow SendInvoice(int port, params object[] after)
 		{
@@ -54,7 +44,7 @@ namespace DraveVel.Tests
 		[Fact]
 		public void AnInvoiceArrivesWithItsPdfAndIsMarkedSent()
 		{
-			int port = FreePort();
+			int port = StandIn.FreePort();
 			StringBuilder mail = new StringBuilder();
 			Process smtp = new Process();
 			smtp.StartInfo = new ProcessStartInfo("/usr/bin/python3", "-u -m aiosmtpd -n -l 127.0.0.1:" + port) { UseShellExecute = false, RedirectStandardOutput = true };
@@ -91,7 +81,7 @@ namespace DraveVel.Tests
 		[Fact]
 		public void ASendWithNoServerShowsTheErrorAndSetsNothing()
 		{
-			DsSalesOrder.SalesOrderRow invoice = SendInvoice(FreePort(), Ui.Answer("refused", DialogResult.OK), Ui.On<SendForm>(f => f.Close()));
+			DsSalesOrder.SalesOrderRow invoice = SendInvoice(StandIn.FreePort(), Ui.Answer("refused", DialogResult.OK), Ui.On<SendForm>(f => f.Close()));
 			Assert.True(invoice.IsemailSentNull());
 		}
 	}

@@ -9,18 +9,6 @@ namespace DraveVel.Tests
 {
 	public class InvoiceTests
 	{
-		// Row i of a grid stand-in (a DataGridView inside) made the active row.
-		static void Pick(Form f, string grid, int i)
-		{
-			DataGridView g = (DataGridView)f.Controls.Find(grid, true)[0].Controls[0];
-			foreach (DataGridViewCell c in g.Rows[i].Cells)
-				if (c.Visible)
-				{
-					g.CurrentCell = c;
-					return;
-				}
-		}
-
 		static object Row(string code, string quantity, string price, string discount)
 		{
 			return Ui.On<SalesOrderRowForm>(f =>
@@ -45,7 +33,7 @@ namespace DraveVel.Tests
 					Ui.Click(f, "Uusi asiakas");
 					Ui.Click(f, "...");
 				}),
-				Ui.On<TermOfPaymentsForm>(f => { Pick(f, "gridTermOfPayments", 0); Ui.Click(f, "Ok"); }),
+				Ui.On<TermOfPaymentsForm>(f => { Ui.PickRow(f, "gridTermOfPayments", 0); Ui.Click(f, "Ok"); }),
 				Ui.On<MainForm>(f => Ui.Click(f, "Lisää rivi...")),
 				Row("A", "2", "50", ""),
 				Ui.On<MainForm>(f => Ui.Click(f, "Lisää rivi...")),
@@ -75,7 +63,7 @@ namespace DraveVel.Tests
 			string totals = null;
 			Ui.Steps(
 				Ui.On<MainForm>(f => Ui.Menu(f, "Tiedosto", "Avaa lasku...")),
-				Ui.On<SalesOrdersForm>(f => { Pick(f, "gridOrders", 0); Ui.Click(f, "Ok"); }),
+				Ui.On<SalesOrdersForm>(f => { Ui.PickRow(f, "gridOrders", 0); Ui.Click(f, "Ok"); }),
 				Ui.On<MainForm>(f =>
 				{
 					shownRows = ((DataGridView)f.Controls.Find("gridRows", true)[0]).Rows.Count;

@@ -14,18 +14,6 @@ namespace DraveVel.Tests
 			f.Controls.Find(name, true)[0].Text = text;
 		}
 
-		// Makes row i of the grid stand-in (a DataGridView inside) the active row.
-		static void Row(Form f, string grid, int i)
-		{
-			DataGridView g = (DataGridView)f.Controls.Find(grid, true)[0].Controls[0];
-			foreach (DataGridViewCell c in g.Rows[i].Cells)
-				if (c.Visible)
-				{
-					g.CurrentCell = c;
-					return;
-				}
-		}
-
 		// Clicks the form's toolbar button by its text or tooltip.
 		static void Tool(Form f, string text)
 		{
@@ -54,11 +42,11 @@ namespace DraveVel.Tests
 				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Asiakkaat...")),
 				Ui.On<CustomersForm>(f => Tool(f, "Uusi")),
 				Ui.On<CustomerForm>(f => { Ui.Find<TextBox>(f, "company").Text = "Beta Oy"; Ui.Click(f, "Ok"); }),
-				Ui.On<CustomersForm>(f => { Row(f, "gridCustomers", 1); Tool(f, "Muokkaa"); }),
+				Ui.On<CustomersForm>(f => { Ui.PickRow(f, "gridCustomers", 1); Tool(f, "Muokkaa"); }),
 				Ui.On<CustomerForm>(f => { Ui.Find<TextBox>(f, "city").Text = "Turku"; Ui.Click(f, "Ok"); }),
-				Ui.On<CustomersForm>(f => { Row(f, "gridCustomers", 0); Tool(f, "Poista"); }),
+				Ui.On<CustomersForm>(f => { Ui.PickRow(f, "gridCustomers", 0); Tool(f, "Poista"); }),
 				Ui.Answer("Alfa Oy", DialogResult.Yes),
-				Ui.On<CustomersForm>(f => { Row(f, "gridCustomers", 0); Ui.Click(f, "Ok"); }),
+				Ui.On<CustomersForm>(f => { Ui.PickRow(f, "gridCustomers", 0); Ui.Click(f, "Ok"); }),
 				Ui.On<MainForm>(f =>
 				{
 					saved = File.ReadAllText(Path.Combine(data, "customers.xml"));
@@ -106,10 +94,10 @@ namespace DraveVel.Tests
 				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi tuote...")),
 				Ui.On<ItemForm>(f => { Set(f, "txtCode", "B2"); Set(f, "txtName", "Mutteri"); Set(f, "txtUnit", "kpl"); Set(f, "txtVat", "24"); Ui.Click(f, "Ok"); }),
 				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Muokkaa tuotetta...")),
-				Ui.On<ItemsForm>(f => { Row(f, "gridItems", 1); Ui.Click(f, "Ok"); }),
+				Ui.On<ItemsForm>(f => { Ui.PickRow(f, "gridItems", 1); Ui.Click(f, "Ok"); }),
 				Ui.On<ItemForm>(f => { Set(f, "txtPrice", "2,50"); Ui.Click(f, "Ok"); }),
 				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Tuotteet...")),
-				Ui.On<ItemsForm>(f => { Row(f, "gridItems", 0); Tool(f, "Poista"); }),
+				Ui.On<ItemsForm>(f => { Ui.PickRow(f, "gridItems", 0); Tool(f, "Poista"); }),
 				Ui.Answer("A1", DialogResult.No),
 				Ui.On<ItemsForm>(f => Tool(f, "Poista")),
 				Ui.Answer("A1", DialogResult.Yes),
@@ -135,12 +123,12 @@ namespace DraveVel.Tests
 				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi maksuehto...")),
 				Ui.On<TermOfPaymentForm>(f => { Set(f, "txtName", "60 päivää netto"); Set(f, "txtBatchDate", "60"); Ui.Click(f, "Ok"); }),
 				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Muokkaa maksuehtoa...")),
-				Ui.On<TermOfPaymentsForm>(f => { Row(f, "gridTermOfPayments", 5); Ui.Click(f, "Ok"); }),
+				Ui.On<TermOfPaymentsForm>(f => { Ui.PickRow(f, "gridTermOfPayments", 5); Ui.Click(f, "Ok"); }),
 				Ui.On<TermOfPaymentForm>(f => { Set(f, "txtBatchDate", "45"); Ui.Click(f, "Ok"); }),
 				Ui.On<MainForm>(f => Ui.Click(f, "...")),
-				Ui.On<TermOfPaymentsForm>(f => { Row(f, "gridTermOfPayments", 0); Tool(f, "Poista"); }),
+				Ui.On<TermOfPaymentsForm>(f => { Ui.PickRow(f, "gridTermOfPayments", 0); Tool(f, "Poista"); }),
 				Ui.Answer("14 päivää netto", DialogResult.Yes),
-				Ui.On<TermOfPaymentsForm>(f => { Row(f, "gridTermOfPayments", 4); Ui.Click(f, "Ok"); }),
+				Ui.On<TermOfPaymentsForm>(f => { Ui.PickRow(f, "gridTermOfPayments", 4); Ui.Click(f, "Ok"); }),
 				Ui.On<MainForm>(f =>
 				{
 					saved = File.ReadAllText(Path.Combine(data, "termofpayments.xml"));

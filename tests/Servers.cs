@@ -24,10 +24,7 @@ namespace DraveVel.Tests
 			string key = string.Join(" ", settings);
 			if (!_urls.ContainsKey(key))
 			{
-				TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-				free.Start();
-				string url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
-				free.Stop();
+				string url = "http://127.0.0.1:" + FreePort() + "/";
 				if (Directory.Exists(Folder(url)))
 					Directory.Delete(Folder(url), true);
 				string tests = AppDomain.CurrentDomain.BaseDirectory;
@@ -46,6 +43,16 @@ namespace DraveVel.Tests
 				_urls[key] = url;
 			}
 			return _urls[key];
+		}
+
+		/// <summary>A port on 127.0.0.1 that nothing listens on now.</summary>
+		public static int FreePort()
+		{
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			return port;
 		}
 
 		public static string Folder(string url)

@@ -154,6 +154,18 @@ namespace DraveVel.Tests
 			Find<Button>(parent, text).PerformClick();
 		}
 
+		/// <summary>Makes row i of a grid stand-in (a DataGridView inside) the active row.</summary>
+		public static void PickRow(Form f, string grid, int i)
+		{
+			DataGridView g = (DataGridView)f.Controls.Find(grid, true)[0].Controls[0];
+			foreach (DataGridViewCell c in g.Rows[i].Cells)
+				if (c.Visible)
+				{
+					g.CurrentCell = c;
+					return;
+				}
+		}
+
 		/// <summary>Clicks a menu item of the form's menu strip by its path, e.g. "Tiedosto", "Tallenna".</summary>
 		public static void Menu(Form f, params string[] path)
 		{
@@ -220,10 +232,11 @@ namespace DraveVel.Tests
 			typeof(Client).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
 			// The forms the Client keeps go with this start: under Mono a dialog left to its finalizer
 			// lays out its closed owner and brings the process down.
-			if (client.GetValue(null) != null)
+			object started = client.GetValue(null);
+			if (started != null)
 				foreach (FieldInfo field in typeof(Client).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
-					if (typeof(Form).IsAssignableFrom(field.FieldType) && field.GetValue(client.GetValue(null)) != null)
-						((Form)field.GetValue(client.GetValue(null))).Dispose();
+					if (typeof(Form).IsAssignableFrom(field.FieldType) && field.GetValue(started) != null)
+						((Form)field.GetValue(started)).Dispose();
 		}
 	}
 }
