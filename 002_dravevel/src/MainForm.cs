@@ -725,14 +725,15 @@ namespace dravevel
 			try
 			{
 				Type type = (Type)((ToolStripItem)sender).Tag;
-				if (type.GetProperty("StartDate") != null && _periodForm.ShowDialog() != DialogResult.OK)
+				System.Reflection.PropertyInfo startDate = type.GetProperty("StartDate");
+				if (startDate != null && _periodForm.ShowDialog() != DialogResult.OK)
 				{
 					return;
 				}
 				Seldanor.Whipper.Reports.PrintableDocument report = (Seldanor.Whipper.Reports.PrintableDocument)Activator.CreateInstance(type);
-				if (type.GetProperty("StartDate") != null)
+				if (startDate != null)
 				{
-					type.GetProperty("StartDate").SetValue(report, _periodForm.StartDate, null);
+					startDate.SetValue(report, _periodForm.StartDate, null);
 					type.GetProperty("EndDate").SetValue(report, _periodForm.EndDate, null);
 				}
 				Seldanor.Whipper.Reports.PreviewForm2 preview = new Seldanor.Whipper.Reports.PreviewForm2();
