@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using dravevel;
 using Xunit;
@@ -12,15 +11,6 @@ namespace DraveVel.Tests
 		static void Set(Form f, string name, string text)
 		{
 			f.Controls.Find(name, true)[0].Text = text;
-		}
-
-		// Clicks the form's toolbar button by its text or tooltip.
-		static void Tool(Form f, string text)
-		{
-			ToolBar bar = (ToolBar)f.Controls.Find("tbAction", true)[0];
-			foreach (ToolBarButton b in bar.Buttons)
-				if (b.Text == text || b.ToolTipText == text)
-					typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(b) });
 		}
 
 		static void NextStart()
@@ -40,11 +30,11 @@ namespace DraveVel.Tests
 				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi asiakas...")),
 				Ui.On<CustomerForm>(f => { Ui.Find<TextBox>(f, "company").Text = "Alfa Oy"; Ui.Click(f, "Ok"); }),
 				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Asiakkaat...")),
-				Ui.On<CustomersForm>(f => Tool(f, "Uusi")),
+				Ui.On<CustomersForm>(f => Ui.Tool(f, "Uusi")),
 				Ui.On<CustomerForm>(f => { Ui.Find<TextBox>(f, "company").Text = "Beta Oy"; Ui.Click(f, "Ok"); }),
-				Ui.On<CustomersForm>(f => { Ui.PickRow(f, "gridCustomers", 1); Tool(f, "Muokkaa"); }),
+				Ui.On<CustomersForm>(f => { Ui.PickRow(f, "gridCustomers", 1); Ui.Tool(f, "Muokkaa"); }),
 				Ui.On<CustomerForm>(f => { Ui.Find<TextBox>(f, "city").Text = "Turku"; Ui.Click(f, "Ok"); }),
-				Ui.On<CustomersForm>(f => { Ui.PickRow(f, "gridCustomers", 0); Tool(f, "Poista"); }),
+				Ui.On<CustomersForm>(f => { Ui.PickRow(f, "gridCustomers", 0); Ui.Tool(f, "Poista"); }),
 				Ui.Answer("Alfa Oy", DialogResult.Yes),
 				Ui.On<CustomersForm>(f => { Ui.PickRow(f, "gridCustomers", 0); Ui.Click(f, "Ok"); }),
 				Ui.On<MainForm>(f =>
@@ -97,9 +87,9 @@ namespace DraveVel.Tests
 				Ui.On<ItemsForm>(f => { Ui.PickRow(f, "gridItems", 1); Ui.Click(f, "Ok"); }),
 				Ui.On<ItemForm>(f => { Set(f, "txtPrice", "2,50"); Ui.Click(f, "Ok"); }),
 				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Tuotteet...")),
-				Ui.On<ItemsForm>(f => { Ui.PickRow(f, "gridItems", 0); Tool(f, "Poista"); }),
+				Ui.On<ItemsForm>(f => { Ui.PickRow(f, "gridItems", 0); Ui.Tool(f, "Poista"); }),
 				Ui.Answer("A1", DialogResult.No),
-				Ui.On<ItemsForm>(f => Tool(f, "Poista")),
+				Ui.On<ItemsForm>(f => Ui.Tool(f, "Poista")),
 				Ui.Answer("A1", DialogResult.Yes),
 				Ui.On<ItemsForm>(f => { saved = File.ReadAllText(Path.Combine(data, "items.xml")); Ui.Click(f, "Poistu"); }),
 				Ui.On<MainForm>(f => f.Close()));
@@ -126,7 +116,7 @@ namespace DraveVel.Tests
 				Ui.On<TermOfPaymentsForm>(f => { Ui.PickRow(f, "gridTermOfPayments", 5); Ui.Click(f, "Ok"); }),
 				Ui.On<TermOfPaymentForm>(f => { Set(f, "txtBatchDate", "45"); Ui.Click(f, "Ok"); }),
 				Ui.On<MainForm>(f => Ui.Click(f, "...")),
-				Ui.On<TermOfPaymentsForm>(f => { Ui.PickRow(f, "gridTermOfPayments", 0); Tool(f, "Poista"); }),
+				Ui.On<TermOfPaymentsForm>(f => { Ui.PickRow(f, "gridTermOfPayments", 0); Ui.Tool(f, "Poista"); }),
 				Ui.Answer("14 päivää netto", DialogResult.Yes),
 				Ui.On<TermOfPaymentsForm>(f => { Ui.PickRow(f, "gridTermOfPayments", 4); Ui.Click(f, "Ok"); }),
 				Ui.On<MainForm>(f =>
@@ -149,20 +139,22 @@ namespace DraveVel.Tests
 		}
 
 		[Fact]
-		public void TermOfPaymentFormRefusesAnEmptyAndATakenName()
+		public void TermOfPaymentFormRefusesAnEmptyAndATakenNameAndStaysOpenForCorrection()
 		{
 			Data.WithSettings();
 			Ui.Steps(
 				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi maksuehto...")),
 				Ui.On<TermOfPaymentForm>(f => Ui.Click(f, "Ok")),
 				Ui.Answer("tyhjä", DialogResult.OK),
-				Ui.On<MainForm>(f => Ui.Menu(f, "Rekisterit", "Uusi maksuehto...")),
 				Ui.On<TermOfPaymentForm>(f => { Set(f, "txtName", " 14 PÄIVÄÄ NETTO"); Ui.Click(f, "Ok"); }),
 				Ui.Answer("käytössä", DialogResult.OK),
+				Ui.On<TermOfPaymentForm>(f => { Set(f, "txtName", "10 päivää netto"); Set(f, "txtBatchDate", "10"); Ui.Click(f, "Ok"); }),
 				Ui.On<MainForm>(f => f.Close()));
 			Data.RunProgram();
 			Ui.AssertDone();
-			Assert.Equal(5, Client.GetInstance().TermOfPayments.TermOfPayment.Count);
+			DsTermOfPayment.TermOfPaymentDataTable terms = Client.GetInstance().TermOfPayments.TermOfPayment;
+			Assert.Equal(6, terms.Count);
+			Assert.Equal("10 päivää netto", terms[5].name);
 		}
 	}
 }

@@ -84,18 +84,33 @@ namespace DraveVel.Tests
 		}
 
 		[Fact]
+		public void AWrongNumberKeepsTheReminderOpenAndItIsPrintedWithTheValuesOnTheScreen()
+		{
+			Data.WithSettings(s => s.printer = "PDF");
+			Recorder printed = new Recorder();
+			OnNewReminders(new object[] {
+				Ui.On<RequestToPayForm>(f => { f.Controls.Find("txtNo", true)[0].Text = "x"; Ui.Click(f, "Ok"); }),
+				Ui.Answer("Virheellinen numero", DialogResult.OK),
+				Ui.On<RequestToPayForm>(f =>
+				{
+					f.Controls.Find("txtNo", true)[0].Text = "2";
+					f.Controls.Find("txtAmount", true)[0].Text = 310.5m.ToString("0.00");
+					Ui.Tool(f, "Tulosta");
+				}),
+				Ui.On<PrintRequestToPayForm>(f => Ui.Click(f, "Esikatselu")),
+				Ui.On<PreviewForm2>(f => { f.Document.Render(() => printed); f.Close(); }),
+				Ui.On<PrintRequestToPayForm>(f => Ui.Click(f, "Poistu")),
+				Ui.On<RequestToPayForm>(f => Ui.Click(f, "Ok")) });
+			Assert.Contains("310,50", printed.Texts);
+			Assert.Equal(2, Client.GetInstance().RequestsToPay.RequestToPay[0].No);
+		}
+
+		[Fact]
 		public void TheIPostButtonRefusesWhileUnlicensed()
 		{
 			Data.WithSettings(s => { s.calrevioUsername = "tunnus"; s.calrevioPassword = "salasana"; s.useiPost = true; });
 			OnNewReminders(new object[] {
-				Ui.On<RequestToPayForm>(f =>
-				{
-					ToolBar toolBar = Ui.Find<ToolBar>(f, "");
-					foreach (ToolBarButton b in toolBar.Buttons)
-						if (b.ToolTipText.Contains("iPost") && b.Visible)
-							typeof(ToolBar).GetMethod("OnButtonClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-								.Invoke(toolBar, new object[] { new ToolBarButtonClickEventArgs(b) });
-				}),
+				Ui.On<RequestToPayForm>(f => Ui.Tool(f, "Lähetä iPost-tulostuspalveluun")),
 				Ui.Answer("lisenssi", DialogResult.OK),
 				Ui.On<RequestToPayForm>(f => Ui.Click(f, "Ok")) });
 			Assert.True(Client.GetInstance().RequestsToPay.RequestToPay[0].IsiPostSentNull());

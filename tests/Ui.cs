@@ -154,6 +154,15 @@ namespace DraveVel.Tests
 			Find<Button>(parent, text).PerformClick();
 		}
 
+		/// <summary>Clicks the button of the form's toolbar whose text or tooltip is the given one.</summary>
+		public static void Tool(Form f, string text)
+		{
+			ToolBar bar = Find<ToolBar>(f, "");
+			foreach (ToolBarButton b in bar.Buttons)
+				if (b.Text == text || b.ToolTipText == text)
+					typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { new ToolBarButtonClickEventArgs(b) });
+		}
+
 		/// <summary>Makes row i of a grid stand-in (a DataGridView inside) the active row.</summary>
 		public static void PickRow(Form f, string grid, int i)
 		{

@@ -348,7 +348,6 @@ namespace dravevel
 			// 
 			// btnOk
 			// 
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(252, 328);
 			this.btnOk.Name = "btnOk";
 			this.btnOk.Size = new System.Drawing.Size(128, 32);
@@ -440,6 +439,7 @@ namespace dravevel
 			{
 				ErrorHandler.showError(ex);
 			}
+			this.DialogResult = DialogResult.OK;
 		}
 
 		public new DialogResult ShowDialog()

@@ -54,7 +54,6 @@ namespace dravevel
 			// btnOk
 			// 
 			this.btnOk.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(148, 432);
 			this.btnOk.Name = "btnOk";
 			this.btnOk.Size = new System.Drawing.Size(128, 32);

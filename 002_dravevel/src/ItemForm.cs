@@ -147,7 +147,6 @@ namespace dravevel
 			// 
 			// btnOk
 			// 
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(65, 156);
 			this.btnOk.Name = "btnOk";
 			this.btnOk.Size = new System.Drawing.Size(128, 32);
@@ -239,9 +238,10 @@ namespace dravevel
 			{
 				ErrorHandler.showError(ex);
 			}
+			this.DialogResult = DialogResult.OK;
 		}
 
-		private bool ParseDecimal(TextBox txt, ref decimal value)
+		internal static bool ParseDecimal(TextBox txt, ref decimal value)
 		{
 			if (txt.Text.Trim().Equals(""))
 			{

@@ -42,7 +42,6 @@ namespace dravevel {
       // btnOk
       // 
       this.btnOk.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
-      this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
       this.btnOk.Location = new System.Drawing.Point(64, 432);
       this.btnOk.Name = "btnOk";
       this.btnOk.Size = new System.Drawing.Size(128, 32);
@@ -161,8 +160,7 @@ namespace dravevel {
         if (gridItems.ActiveRow == null) {
           _selection = null;
           System.Windows.Forms.MessageBox.Show("Ei valittua riviä!");
-          // Resetting DialogResult to None keeps the dialog open, since btnOk would otherwise
-          // close it with OK.
+          // btnOk sets no DialogResult: the dialog stays open until a row is chosen.
           this.DialogResult = System.Windows.Forms.DialogResult.None;
           return;
         }

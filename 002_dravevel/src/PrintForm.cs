@@ -112,7 +112,6 @@ namespace dravevel
 			// 
 			// btnPrint
 			// 
-			this.btnPrint.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnPrint.Location = new System.Drawing.Point(7, 128);
 			this.btnPrint.Name = "btnPrint";
 			this.btnPrint.Size = new System.Drawing.Size(128, 32);
@@ -293,8 +292,8 @@ namespace dravevel
                 {
                     MessageBox.Show("Valitse tulostin!");
                     cbPrinter.Focus();
-                    // btnPrint has DialogResult.OK, so clearing the result here keeps the dialog
-                    // open after a failed check.
+                    // btnPrint sets no DialogResult: a failed check returns before OK is set, and
+                    // the dialog stays open.
                     this.DialogResult = DialogResult.None;
                     return;
                 }
@@ -433,6 +432,7 @@ namespace dravevel
 			{
 				this.Cursor = Cursors.Default;
 			}	
+			this.DialogResult = DialogResult.OK;
 		}
 
 		private void btnCancel_Click(object sender, System.EventArgs e)

@@ -97,7 +97,6 @@ namespace dravevel
 			// 
 			// btnPrint
 			// 
-			this.btnPrint.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnPrint.Location = new System.Drawing.Point(7, 128);
 			this.btnPrint.Name = "btnPrint";
 			this.btnPrint.Size = new System.Drawing.Size(128, 32);
@@ -274,6 +273,7 @@ namespace dravevel
 			{
 				this.Cursor = Cursors.Default;
 			}
+			this.DialogResult = DialogResult.OK;
 		}
 
 		private void btnPreview_Click(object sender, System.EventArgs e)

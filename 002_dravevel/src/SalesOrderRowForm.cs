@@ -66,7 +66,6 @@ namespace dravevel
 			this.btnSelectItem.Text = "Valitse tuote...";
 			this.btnSelectItem.Click += new System.EventHandler(this.btnSelectItem_Click);
 			// btnOk
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(100, 204);
 			this.btnOk.Name = "btnOk";
 			this.btnOk.Size = new System.Drawing.Size(128, 32);
@@ -132,21 +131,17 @@ namespace dravevel
 				values[i] = text;
 				if (SalesOrderRow.Table.Columns[(string)_fields[i].Tag].DataType == typeof(decimal))
 				{
-					decimal d;
+					decimal d = 0;
 					if (text.Equals(""))
 					{
 						values[i] = DBNull.Value;
 					}
-					else if (decimal.TryParse(text, out d))
+					else if (ItemForm.ParseDecimal(_fields[i], ref d))
 					{
 						values[i] = d;
 					}
 					else
 					{
-						MessageBox.Show("Virheellinen numero!");
-						_fields[i].SelectAll();
-						_fields[i].Focus();
-						this.DialogResult = DialogResult.None;
 						return;
 					}
 				}
@@ -155,6 +150,7 @@ namespace dravevel
 			{
 				SalesOrderRow[(string)_fields[i].Tag] = values[i];
 			}
+			this.DialogResult = DialogResult.OK;
 		}
 	}
 }

@@ -111,7 +111,6 @@ namespace dravevel
 			// btnOk
 			// 
 			this.btnOk.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(82, 126);
 			this.btnOk.Name = "btnOk";
 			this.btnOk.Size = new System.Drawing.Size(128, 32);
@@ -206,7 +205,7 @@ namespace dravevel
 		private void btnOk_Click(object sender, System.EventArgs e)
 		{
 			// A blank port is accepted and reads back as -1. Only text that fails to convert keeps
-			// the dialog open.
+			// the dialog open: btnOk sets no DialogResult, and OK is set only after the check.
 			if (!this.txtPort.Text.Trim().Equals("")) 
 			{
 				try 
@@ -216,11 +215,11 @@ namespace dravevel
 				catch 
 				{
 					MessageBox.Show("Virheellinen portti!");
-					// Resetting DialogResult cancels the close that btnOk's DialogResult.OK would
-					// otherwise cause.
 					this.DialogResult = DialogResult.None;
+					return;
 				}
 			}
+			this.DialogResult = DialogResult.OK;
 
 		}
 	}

@@ -88,7 +88,6 @@ namespace dravevel
             // 
             // btnOk
             // 
-            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.Location = new System.Drawing.Point(65, 72);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(128, 32);
@@ -158,8 +157,8 @@ namespace dravevel
                 {
                     MessageBox.Show("Nimi ei voi olla tyhjä!");
                     txtName.Focus();
-                    // DialogResult.None keeps the dialog open after a failed check, overriding the
-                    // OK result the button sets.
+                    // btnOk sets no DialogResult: a failed check returns before OK is set, and
+                    // the dialog stays open.
                     this.DialogResult = DialogResult.None;
                     return;
                 }
@@ -215,6 +214,7 @@ namespace dravevel
             {
                 this.Cursor = Cursors.Default;
             }
+            this.DialogResult = DialogResult.OK;
         }
 
         private void btnCancel_Click(object sender, System.EventArgs e)

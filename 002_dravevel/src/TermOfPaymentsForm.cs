@@ -94,7 +94,6 @@ namespace dravevel
 			// btnOk
 			// 
 			this.btnOk.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(64, 432);
 			this.btnOk.Name = "btnOk";
 			this.btnOk.Size = new System.Drawing.Size(128, 32);
@@ -178,8 +177,7 @@ namespace dravevel
 				{
 					this._selection = null;
 					MessageBox.Show("Ei valittua riviä!");
-					// btnOk has DialogResult OK, which would close the form. Resetting it to None
-					// keeps the dialog open until a row is chosen.
+					// btnOk sets no DialogResult: the dialog stays open until a row is chosen.
 					this.DialogResult = DialogResult.None;
 					return;
 				}

@@ -180,7 +180,6 @@ namespace dravevel
 			// btnOk
 			// 
 			this.btnOk.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom));
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(64, 332);
 			this.btnOk.Name = "btnOk";
 			this.btnOk.Size = new System.Drawing.Size(128, 32);
@@ -371,14 +370,14 @@ namespace dravevel
 		{
 			if(!CheckFields())
 			{
-				// The OK button has DialogResult.OK, so the dialog would close even on bad input;
-				// setting None keeps it open for correction.
+				// The OK button sets no DialogResult, so the dialog stays open for correction.
 				this.DialogResult = System.Windows.Forms.DialogResult.None;
 				return;
 			}
 			// Values are written into the row only after CheckFields has parsed both fields, so
 			// the conversions here do not throw for the same text.
 			PopulateDataSet();
+			this.DialogResult = System.Windows.Forms.DialogResult.OK;
 		}
 
 		private void toolBar_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
@@ -402,6 +401,10 @@ namespace dravevel
 					System.Windows.Forms.MessageBoxIcon.Error);
 				return;
 			}
+
+			if(!CheckFields())
+				return;
+			PopulateDataSet();
 
 			CalrevioTemplateSelectForm calrevio = new CalrevioTemplateSelectForm();
 			calrevio.DocumentType = "iPostRequestToPay";
@@ -447,9 +450,6 @@ namespace dravevel
 						_requestToPay.iPostSent = System.DateTime.Now;
 
 						_requestToPay.EndEdit();
-						// Reuses the OK handler to validate and copy the edited fields into the
-						// row; with null arguments it does not close the dialog itself.
-						btnOk_Click(null,null);
 					}
 				}
 				catch(System.Net.WebException)
@@ -465,10 +465,11 @@ namespace dravevel
 
 		private void Print()
 		{
-			// Print and send validate the fields but do not copy them into the row, so they work
-			// from the row's stored values.
+			// Print and send validate the fields and copy them into the row, so they work from
+			// the values on the screen.
 			if(!CheckFields())
 				return;
+			PopulateDataSet();
 			Client.GetInstance().OpenPrintRequestToPayForm(_requestToPay);
 		}
 
@@ -476,6 +477,7 @@ namespace dravevel
 		{
 			if(!CheckFields())
 				return;
+			PopulateDataSet();
 			Client.GetInstance().SendRequestToPay(_requestToPay);
 		}
 
