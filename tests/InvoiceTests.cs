@@ -92,9 +92,41 @@ namespace DraveVel.Tests
 		}
 
 		[Fact]
+		public void RemovingAnInvoiceRemovesAllItsRows()
+		{
+			string data = Data.WithSettings();
+			Ui.Steps(Invoice(
+				Ui.On<MainForm>(f => Ui.Menu(f, "Tiedosto", "Poista lasku")),
+				Ui.Answer("poistaa laskun 101", DialogResult.Yes),
+				Ui.On<MainForm>(f => f.Close())));
+			Data.RunProgram();
+			Ui.AssertDone();
+			Assert.Empty(Rows(data, 101));
+		}
+
+		[Fact]
+		public void ARowWithAWrongNumberStaysOpenForCorrectionAndADecimalCommaIsRead()
+		{
+			string data = Data.WithSettings();
+			Ui.Steps(
+				Ui.On<MainForm>(f => { Ui.Find<TextBox>(f, "company").Text = "Asiakas Oy"; Ui.Click(f, "Lisää rivi..."); }),
+				Row("A", "kaksi", "94,86", ""),
+				Ui.Answer("Virheellinen numero", DialogResult.OK),
+				Ui.On<SalesOrderRowForm>(f => { Ui.Find<TextBox>(f, "quantity").Text = "2,5"; Ui.Click(f, "Ok"); }),
+				Ui.On<MainForm>(f => { Ui.Menu(f, "Tiedosto", "Tallenna"); f.Close(); }));
+			Data.RunProgram();
+			Ui.AssertDone();
+			DsSalesOrderRow.SalesOrderRowRow[] rows = Rows(data, 101);
+			Assert.Equal(new decimal[] { 2.5m, 94.86m, 237.15m }, new decimal[] { rows[0].quantity, rows[0].price, rows[0].amount });
+		}
+
+		[Fact]
 		public void ACreditNoteNegatesTheRowsAndRefersToTheOriginal()
 		{
 			string data = Data.WithSettings();
+			// A term of payment with capitals still gives the copy its due date.
+			string terms = Path.Combine(data, "termofpayments.xml");
+			File.WriteAllText(terms, File.ReadAllText(terms).Replace("14 päivää netto", "14 Päivää Netto"));
 			string title = null;
 			Ui.Steps(Invoice(
 				Ui.On<MainForm>(f => Ui.Menu(f, "Tiedosto", "Kopioi / hyvityslasku...")),
@@ -111,6 +143,7 @@ namespace DraveVel.Tests
 			Assert.Equal(101, note.originalInvoiceNo);
 			Assert.Equal(-219.91m, note.totalSum);
 			Assert.Equal("", note.referenceNo);
+			Assert.Equal(DateTime.Today.AddDays(14), note.batchDate);
 			DsSalesOrderRow.SalesOrderRowRow[] rows = Rows(data, 102);
 			Assert.Equal(new decimal[] { -2, -100, -24, -124 }, new decimal[] { rows[0].quantity, rows[0].amount, rows[0].vatAmount, rows[0].totalAmount });
 			Assert.Equal(new decimal[] { -13, -77.35m, -18.56m, -95.91m }, new decimal[] { rows[1].quantity, rows[1].amount, rows[1].vatAmount, rows[1].totalAmount });

@@ -303,10 +303,10 @@ namespace dravevel
 
             string customerReference = (this._salesOrder[0]["customerReference"] == System.DBNull.Value) ? "" : this._salesOrder[0]["customerReference"].ToString();
 
-            // Long references switch to the 7 pt font so they fit the 42 mm cell. The threshold is
+            // Long references switch to the 7 pt font so they fit the 84 mm cell. The threshold is
             // 40 characters here because this cell has no right-hand neighbour, and 20 characters
             // in the other cells.
-            g.DrawTextBox(customerReference, customerReference.Length > 40 ? this._smallBasicFont : this._gridFont, Color.Black, HAlign.Left, VAlign.Bottom, new RectangleF(112, this._headerHeight - bigGridHeight + smallGridHeight, 42, smallGridHeight));
+            g.DrawTextBox(customerReference, customerReference.Length > 40 ? this._smallBasicFont : this._gridFont, Color.Black, HAlign.Left, VAlign.Bottom, new RectangleF(112, this._headerHeight - bigGridHeight + smallGridHeight, 84, smallGridHeight));
 
 
             string custNo = (this._salesOrder[0]["custNo"] == System.DBNull.Value) ? "" : this._salesOrder[0]["custNo"].ToString();

@@ -1269,7 +1269,7 @@ namespace dravevel
 		// remove sales order rows in orderNo
 		private void RemoveSalesOrderRows(int orderNo)
 		{
-			for (int i = 0; i < SalesOrderRows.SalesOrderRow.Count; i++)
+			for (int i = SalesOrderRows.SalesOrderRow.Count - 1; i >= 0; i--)
 			{
 				DsSalesOrderRow.SalesOrderRowRow row = SalesOrderRows.SalesOrderRow[i];
 				if (row.RowState != DataRowState.Deleted && row.orderNo == orderNo)

@@ -312,9 +312,8 @@ namespace dravevel
 			for( int i = 0; i < ts.TermOfPayment.Count; i++)
 			{
 				DsTermOfPayment.TermOfPaymentRow row = ts.TermOfPayment[i] as DsTermOfPayment.TermOfPaymentRow;
-				// The stored name is lowercased, but the argument is not, so a term with capitals
-				// in the order never matches, and the due date falls back to today.
-				if ((row.RowState != DataRowState.Deleted) && (row.name.ToLower().Equals(termOfPayment)))
+				// Both names are lowercased; a term that is not found gives today as the due date.
+				if ((row.RowState != DataRowState.Deleted) && (row.name.ToLower().Equals(termOfPayment.ToLower())))
 				{
 					return DateTime.Today.AddDays((double)row.increase);
 				}
