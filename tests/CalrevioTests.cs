@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using dravevel;
 using Xunit;
@@ -24,6 +25,9 @@ namespace DraveVel.Tests
 			});
 			File.WriteAllText(Path.Combine(data, "customers.xml"), "<DsCustomer><Customer><custNo>101</custNo><company>Asiakas Oy</company>"
 				+ "<finvoiceID>003712345678</finvoiceID><finvoiceIntermediator>OKOYFIHH</finvoiceIntermediator></Customer></DsCustomer>");
+			// Template IDs from 1 on, not the rows' positions: a template is found by its ID.
+			string templates = Path.Combine(data, "calrevio.xml");
+			File.WriteAllText(templates, Regex.Replace(File.ReadAllText(templates), "<TemplateID>([0-9]+)<", m => "<TemplateID>" + (int.Parse(m.Groups[1].Value) + 1) + "<"));
 			List<object> steps = new List<object> {
 				Ui.On<MainForm>(f => Ui.Click(f, "Valitse...")),
 				Ui.On<CustomersForm>(f => Ui.Click(f, "Ok")),

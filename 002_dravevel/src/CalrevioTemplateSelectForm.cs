@@ -178,8 +178,7 @@ namespace dravevel {
         /// </summary>
         public int RequestTemplateID()
         {
-            ShowDialog();
-            if (_selectedTemplate == -1)
+            if (ShowDialog() != DialogResult.OK || _selectedTemplate == -1)
             {
                 return -1;
             }

@@ -226,12 +226,20 @@ namespace dravevel.webservice.calrevio
 		{
 			DsInvoice.ContentDetailsRow row = _invoice.ContentDetails.NewContentDetailsRow();
 
-			// _templateID is used here as a row index into Template, whereas PopulateTextItems
-			// compares it with the TemplateID column.
-			row.Type = Client.GetInstance().CalrevioSettings.Template[ _templateID ].DocumentType;
+			// The template is the row whose TemplateID is _templateID, as PopulateTextItems
+			// matches it.
+			DsCalrevioSettings.TemplateRow template = null;
+			foreach ( DsCalrevioSettings.TemplateRow t in Client.GetInstance().CalrevioSettings.Template )
+			{
+				if ( t.TemplateID == _templateID )
+				{
+					template = t;
+				}
+			}
+			row.Type = template.DocumentType;
 			row.LanguageCode = "FI";
 			row.SetUsernameNull();
-			row.Class = Client.GetInstance().CalrevioSettings.Template[ _templateID ].Class;
+			row.Class = template.Class;
 
 			_invoice.ContentDetails.AddContentDetailsRow( row );
 		}
@@ -280,9 +288,19 @@ namespace dravevel.webservice.calrevio
 			DataSet inDataSet = (DataSet) data;
 
 			// The document type comes from the first ContentDetails row, so the DataSet must
-			// contain that table with at least one row. Failures in this call are not caught here.
-			DataSet outDataSet = broker.SendDocument( inDataSet.Tables[ "ContentDetails" ].Rows[ 0 ][ "Type" ].ToString(),
-			                                          inDataSet );
+			// contain that table with at least one row. A broker that can't be reached is told
+			// in _msg, as iPost does.
+			DataSet outDataSet;
+			try
+			{
+				outDataSet = broker.SendDocument( inDataSet.Tables[ "ContentDetails" ].Rows[ 0 ][ "Type" ].ToString(),
+				                                  inDataSet );
+			}
+			catch ( System.InvalidOperationException )
+			{
+				_msg = "Yhteyden muodostus etäpalvelimeen epäonnistui!";
+				return;
+			}
 
 			try
 			{

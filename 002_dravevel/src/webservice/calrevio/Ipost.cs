@@ -167,12 +167,20 @@ namespace dravevel.webservice.calrevio
 		private void PopulateContentDetails()
 		{
 			Calrevio.Interfaces.DsInvoice.ContentDetailsRow cd = _invoice.ContentDetails.NewContentDetailsRow();
-			// _templateID is used here as a row index into Template, while PopulateTextItems
-			// matches it against the TemplateID column.
-			cd.Type = Client.GetInstance().CalrevioSettings.Template[_templateID].DocumentType;			
+			// The template is the row whose TemplateID is _templateID, as PopulateTextItems
+			// matches it.
+			DsCalrevioSettings.TemplateRow template = null;
+			foreach (DsCalrevioSettings.TemplateRow t in Client.GetInstance().CalrevioSettings.Template)
+			{
+				if (t.TemplateID == _templateID)
+				{
+					template = t;
+				}
+			}
+			cd.Type = template.DocumentType;			
 			cd.LanguageCode = "FI";
 			cd.SetUsernameNull();
-			cd.Class = Client.GetInstance().CalrevioSettings.Template[_templateID].Class;
+			cd.Class = template.Class;
 			_invoice.ContentDetails.AddContentDetailsRow( cd );
 		}
 
@@ -217,7 +225,7 @@ namespace dravevel.webservice.calrevio
 			r.BuyerCity = _salesOrder.city;
 			r.BuyerPostCode = _salesOrder.postcode;
 			r.BuyerCountryCode = "FI";
-			r.BuyerEmail = _salesOrder.email;
+			r["BuyerEmail"] = _salesOrder["email"];
 			r.InvoiceDate = _salesOrder.orderDate;
 			r.InvoiceNo = _salesOrder.orderNo;
 			r.DueDate = _salesOrder.batchDate;
