@@ -1249,6 +1249,19 @@ namespace dravevel
 			return null;
 		}
 
+		// the Calrevio template whose TemplateID is templateID
+		public webservice.calrevio.DsCalrevioSettings.TemplateRow GetCalrevioTemplate(int templateID)
+		{
+			foreach (webservice.calrevio.DsCalrevioSettings.TemplateRow t in CalrevioSettings.Template)
+			{
+				if (t.TemplateID == templateID)
+				{
+					return t;
+				}
+			}
+			return null;
+		}
+
 		// remove sales order row
 		public void RemoveSalesOrderRow(int orderNo, int rowNo)
 		{

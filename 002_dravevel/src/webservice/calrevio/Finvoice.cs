@@ -228,14 +228,7 @@ namespace dravevel.webservice.calrevio
 
 			// The template is the row whose TemplateID is _templateID, as PopulateTextItems
 			// matches it.
-			DsCalrevioSettings.TemplateRow template = null;
-			foreach ( DsCalrevioSettings.TemplateRow t in Client.GetInstance().CalrevioSettings.Template )
-			{
-				if ( t.TemplateID == _templateID )
-				{
-					template = t;
-				}
-			}
+			DsCalrevioSettings.TemplateRow template = Client.GetInstance().GetCalrevioTemplate( _templateID );
 			row.Type = template.DocumentType;
 			row.LanguageCode = "FI";
 			row.SetUsernameNull();

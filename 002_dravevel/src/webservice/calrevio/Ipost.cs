@@ -169,14 +169,7 @@ namespace dravevel.webservice.calrevio
 			Calrevio.Interfaces.DsInvoice.ContentDetailsRow cd = _invoice.ContentDetails.NewContentDetailsRow();
 			// The template is the row whose TemplateID is _templateID, as PopulateTextItems
 			// matches it.
-			DsCalrevioSettings.TemplateRow template = null;
-			foreach (DsCalrevioSettings.TemplateRow t in Client.GetInstance().CalrevioSettings.Template)
-			{
-				if (t.TemplateID == _templateID)
-				{
-					template = t;
-				}
-			}
+			DsCalrevioSettings.TemplateRow template = Client.GetInstance().GetCalrevioTemplate(_templateID);
 			cd.Type = template.DocumentType;			
 			cd.LanguageCode = "FI";
 			cd.SetUsernameNull();
