@@ -51,6 +51,21 @@ namespace DraveVel.Tests
 		}
 
 		[Fact]
+		public void LopetaDisposesTheDialogsTheClientKeeps()
+		{
+			// Under Mono a kept dialog left to its finalizer lays out its owner after the owner's fonts are gone.
+			Data.WithSettings();
+			Form row = null;
+			Ui.Steps(
+				Ui.On<MainForm>(f => Ui.Click(f, "Lisää rivi...")),
+				Ui.On<SalesOrderRowForm>(f => { row = f; Ui.Click(f, "Peruuta"); }),
+				Ui.On<MainForm>(f => Ui.Menu(f, "Tiedosto", "Lopeta")));
+			Data.RunProgram();
+			Ui.AssertDone();
+			Assert.True(row.IsDisposed);
+		}
+
+		[Fact]
 		public void CheckLicenseRefusesAWrongFormAndAWrongKey()
 		{
 			Client client = Client.GetInstance();

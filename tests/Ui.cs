@@ -239,13 +239,6 @@ namespace DraveVel.Tests
 			FieldInfo client = typeof(Client).GetField("_client", BindingFlags.NonPublic | BindingFlags.Static);
 			client.SetValue(null, null);
 			typeof(Client).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
-			// The forms the Client keeps go with this start: under Mono a dialog left to its finalizer
-			// lays out its closed owner and brings the process down.
-			object started = client.GetValue(null);
-			if (started != null)
-				foreach (FieldInfo field in typeof(Client).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
-					if (typeof(Form).IsAssignableFrom(field.FieldType) && field.GetValue(started) != null)
-						((Form)field.GetValue(started)).Dispose();
 		}
 	}
 }

@@ -1512,6 +1512,20 @@ namespace dravevel
 			}
 		}
 
+		// dispose the forms kept for reuse, so that none is left to the finalizer
+		public void DisposeForms()
+		{
+			foreach (Form form in new Form[] { _termOfPaymentForm, _termOfPaymentsForm, _aboutForm, _helpForm, _requestToPayForm,
+				_printRequestToPayForm, _copyForm, _upgradeCheckForm, _finvoiceAdvertForm, _settingsForm, _salesOrdersForm,
+				_customersForm, _customerForm, _itemsForm, _itemForm, _salesOrderRowForm, _printForm, _sendForm })
+			{
+				if (form != null)
+				{
+					form.Dispose();
+				}
+			}
+		}
+
 		static bool CheckUserDatabaseCreation()
 		{
 			// check directories

@@ -830,6 +830,7 @@ namespace dravevel
 		{
 			Client.GetInstance().SaveData();
 			Client.GetInstance().RemoveTemporaryBackups();
+			Client.GetInstance().DisposeForms();
 			DsSettings.SettingsRow settings = Client.GetInstance().Settings.Settings[0];
 			if (!settings.IsbackupWebServiceUsernameNull() && !settings.backupWebServiceUsername.Equals(""))
 			{
