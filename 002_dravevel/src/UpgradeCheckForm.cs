@@ -103,20 +103,26 @@ namespace dravevel
 			txtMessage.Text = "Tarkistetaan päivityksiä...";
 			txtMessage.Select(0,0);
 
+			if (!IsHandleCreated) CreateHandle();
 			Thread t = new Thread(new ThreadStart(ThreadProc));
             t.Start();
 		}
         
 		/// <summary>
-		/// This runs on a worker thread and sets the controls directly, without Invoke.
+		/// This runs on a worker thread: it fetches the message there and hands the controls'
+		/// changes to the form's thread with BeginInvoke (StartCheck creates the handle for it).
 		/// </summary>
 		private void ThreadProc()
 		{
-			txtMessage.Text = GetMessage();
-			txtMessage.Select(0,0);
+			string message = GetMessage();
+			BeginInvoke(new MethodInvoker(delegate
+			{
+				txtMessage.Text = message;
+				txtMessage.Select(0,0);
 
-			this.Cursor = System.Windows.Forms.Cursors.Default;
-			btnClose.Enabled = true;
+				this.Cursor = System.Windows.Forms.Cursors.Default;
+				btnClose.Enabled = true;
+			}));
         }
 
         private string GetMessage()
