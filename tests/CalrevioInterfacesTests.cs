@@ -61,6 +61,8 @@ namespace DraveVel.Tests
 			TextItems texts = new TextItems();
 			texts.FromDataSet(ds);
 			Assert.Equal("a|b\nc", texts["RIVI"]);
+			texts.Add("Tyhja", null);
+			Assert.Null(texts["Tyhja"]);
 		}
 
 		[Fact]

@@ -130,6 +130,11 @@ namespace Calrevio.Interfaces
 
 		private string ConvertSpecialCharacters(string val)
 		{
+			// A null text stays null.
+			if(val == null)
+			{
+				return null;
+			}
 			// Double bars are parked under a placeholder first so the single-bar step cannot split
 			// them. For example, "a||b|c" becomes "a|b" followed by a line break and "c".
 			string s = val.Replace("||", "%VERTICALBAR%");
