@@ -96,6 +96,12 @@ namespace DraveVel.Tests
 		public void DrawsTheRowsAndSumsOfThePeriod(Type type, string lines)
 		{
 			Build();
+			Assert.Equal(string.Format(lines, (DateTime.Today - D("1.3.2024")).Days, (DateTime.Today - D("4.4.2024")).Days), Render(type));
+		}
+
+		/// <summary>The lines of the report of March 2024, pages one after the other.</summary>
+		static string Render(Type type)
+		{
 			PrintableDocument report = (PrintableDocument)Activator.CreateInstance(type);
 			PropertyInfo start = type.GetProperty("StartDate");
 			if (start != null)
@@ -109,7 +115,22 @@ namespace DraveVel.Tests
 				pages.Add(new Recorder());
 				return pages[pages.Count - 1];
 			});
-			Assert.Equal(string.Format(lines, (DateTime.Today - D("1.3.2024")).Days, (DateTime.Today - D("4.4.2024")).Days), string.Join("|", pages.SelectMany(p => p.Lines)));
+			return string.Join("|", pages.SelectMany(p => p.Lines));
+		}
+
+		[Theory]
+		[InlineData(typeof(InvoicedReport), "5.3.2024 1 Gamma Ky EUR|10.3.2024 2 Alfa Anna EUR|Yhteensä 2 kpl 0,00 EUR")]
+		[InlineData(typeof(CashPaymentReport), "10.3.2024 2 Alfa Anna EUR|Yhteensä 1 kpl 0,00 EUR")]
+		[InlineData(typeof(SentByEmailReport), "6.3.2024 1 Gamma Ky EUR|Yhteensä 1 kpl 0,00 EUR")]
+		[InlineData(typeof(SentByiPostReport), "11.3.2024 2 Alfa Anna EUR|Yhteensä 1 kpl 0,00 EUR")]
+		[InlineData(typeof(SentToDeptCollectionReport), "25.3.2024 1 Gamma Ky EUR|Yhteensä 1 kpl 0,00 EUR")]
+		[InlineData(typeof(CashFlowByInvoicesReport), "1.3.2024 3 Gamma Ky EUR|10.3.2024 2 Alfa Anna EUR|Yhteensä 2 kpl 0,00 EUR")]
+		public void InvoicesWithoutATotalAreCountedWithAnEmptyAmount(Type type, string lines)
+		{
+			Build();
+			foreach (DsSalesOrder.SalesOrderRow so in Client.GetInstance().SalesOrders.SalesOrder)
+				so.SettotalSumNull();
+			Assert.Equal(lines, Render(type));
 		}
 	}
 }

@@ -282,9 +282,8 @@ namespace dravevel
             foreach (System.Data.DataRowView row in _invoiceView)
             {
                 num++;
-                // Convert.ToDecimal turns DBNull into an exception rather than zero, so a row with
-                // null totalSum stops the totals.
-                sum += Convert.ToDecimal(row["totalSum"]);
+                // A null totalSum counts as zero.
+                sum += row["totalSum"] == System.DBNull.Value ? 0 : Convert.ToDecimal(row["totalSum"]);
             }
             // All invoices are totalled under one EUR entry.
             _sums.Add("EUR", new object[] { num, sum });

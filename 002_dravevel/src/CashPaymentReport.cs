@@ -435,9 +435,9 @@ namespace dravevel
             foreach (DataRowView myCurrentRow in _invoiceView)
             {
                 i++;
-                // Convert.ToDecimal turns a DBNull totalSum into 0, so such invoices add to the
-                // count without adding to the amount.
-                amount += Convert.ToDecimal(myCurrentRow["totalSum"]);
+                // A DBNull totalSum counts as 0, so such invoices add to the count without adding
+                // to the amount.
+                amount += myCurrentRow["totalSum"] == DBNull.Value ? 0 : Convert.ToDecimal(myCurrentRow["totalSum"]);
             }
             _sums.Add("EUR", new object[] { i, amount });
         }

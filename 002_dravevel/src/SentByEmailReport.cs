@@ -298,9 +298,9 @@ namespace dravevel
 			foreach (DataRowView currentRow in _invoiceView)
 			{
 				_count = _count + 1;
-				// Convert.ToDecimal turns DBNull into 0, so a row without a total still counts in
-				// the total count.
-				_sumEUR = _sumEUR + Convert.ToDecimal(currentRow["totalSum"]);
+				// A DBNull total counts as 0, so a row without a total still counts in the total
+				// count.
+				_sumEUR = _sumEUR + (currentRow["totalSum"] == DBNull.Value ? 0 : Convert.ToDecimal(currentRow["totalSum"]));
 			}
 			// The list always holds exactly one "EUR" entry as {count, sum}, also with no rows, so
 			// the totals print as 0 kpl and 0,00.

@@ -199,11 +199,10 @@ namespace dravevel {
 
       int count = 0;
       decimal taxSum = 0;
-      // Convert.ToDecimal throws on a DBNull totalSum, whereas DrawRows shows such a row with an
-      // empty amount.
+      // A DBNull totalSum counts as 0, as DrawRows shows such a row with an empty amount.
       foreach (DataRowView row in _invoiceView) {
         count++;
-        taxSum += Convert.ToDecimal(row["totalSum"]);
+        taxSum += row["totalSum"] == DBNull.Value ? 0 : Convert.ToDecimal(row["totalSum"]);
       }
       // Every row is counted under EUR, matching the fixed currency printed on each row.
       _sums.Add("EUR",new object [2] { count, taxSum });      

@@ -254,8 +254,7 @@ namespace dravevel
 		
 		/// <summary>
 		/// Counts every invoice in the view and adds up totalSum under a single "EUR" entry.
-		/// Convert.ToDecimal turns DBNull into zero, so rows without a sum are counted but add
-		/// nothing.
+		/// DBNull counts as zero, so rows without a sum are counted but add nothing.
 		/// </summary>
 		private void CreateSums()
 		{
@@ -265,7 +264,7 @@ namespace dravevel
 			foreach (DataRowView rowView in _invoiceView)
 			{
 				quantity = quantity +1;
-				amount += Convert.ToDecimal(rowView["totalSum"]);				
+				amount += rowView["totalSum"] == DBNull.Value ? 0 : Convert.ToDecimal(rowView["totalSum"]);				
 			}
 			
 			object[] os = {quantity, amount};

@@ -336,7 +336,7 @@ namespace dravevel
 				resultCount++;
 				// A null totalSum converts to zero, so such invoices count toward the total but
 				// add nothing to it.
-				resultSum = resultSum+Convert.ToDecimal(row["totalSum"]);
+				resultSum = resultSum+(row["totalSum"] == DBNull.Value ? 0 : Convert.ToDecimal(row["totalSum"]));
 			}
 			object[] entry = {resultCount,resultSum};
 			// Everything is summed under the single key "EUR", so the sums list always has exactly
