@@ -17,6 +17,12 @@ namespace DraveVel.Tests
 		/// </summary>
 		static DsSalesOrder.SalesOrderRow Send(string menu, string password, params object[] after)
 		{
+			return Send(new object[] { Ui.On<MainForm>(f => Ui.Click(f, "Valitse...")), Ui.On<CustomersForm>(f => Ui.Click(f, "Ok")) }, menu, password, after);
+		}
+
+		/// <summary>As above, the customer given by the steps first.</summary>
+		static DsSalesOrder.SalesOrderRow Send(object[] customer, string menu, string password, params object[] after)
+		{
 			string data = Data.WithSettings(r =>
 			{
 				r.calrevioUsername = "123456";
@@ -28,9 +34,7 @@ namespace DraveVel.Tests
 			// Template IDs from 1 on, not the rows' positions: a template is found by its ID.
 			string templates = Path.Combine(data, "calrevio.xml");
 			File.WriteAllText(templates, Regex.Replace(File.ReadAllText(templates), "<TemplateID>([0-9]+)<", m => "<TemplateID>" + (int.Parse(m.Groups[1].Value) + 1) + "<"));
-			List<object> steps = new List<object> {
-				Ui.On<MainForm>(f => Ui.Click(f, "Valitse...")),
-				Ui.On<CustomersForm>(f => Ui.Click(f, "Ok")),
+			List<object> steps = new List<object>(customer) {
 				Ui.On<MainForm>(f => Ui.Click(f, "Lisää rivi...")),
 				Ui.On<SalesOrderRowForm>(f =>
 				{
@@ -104,6 +108,14 @@ namespace DraveVel.Tests
 			Assert.Equal("003712345678", Kept("FinvoiceInvoice", "ReceiverParty", "FinvoiceIdentifier"));
 			Assert.True(sent.finvoiceSent >= start.AddSeconds(-1));
 			Assert.True(sent.IsiPostSentNull());
+		}
+
+		[Fact]
+		public void AFinvoiceToACompanyOutsideTheRegisterIsSentWithNoReceiver()
+		{
+			DsSalesOrder.SalesOrderRow sent = Send(new object[] { Ui.On<MainForm>(f => Ui.Find<TextBox>(f, "company").Text = "Muu Oy") }, "Lähetä Finvoice...", "ipost");
+			Assert.Equal("Muu Oy", Kept("FinvoiceInvoice", "Invoice", "BuyerName"));
+			Assert.False(sent.IsfinvoiceSentNull());
 		}
 
 		[Fact]

@@ -56,10 +56,12 @@ namespace dravevel.webservice.calrevio
 				}
 			}
 
-			// If no customer matches custNo, customerRow is still null at this point and this line
-			// throws a NullReferenceException.
-			receiverPartyRow.FinvoiceIdentifier = customerRow.finvoiceID;
-			receiverPartyRow.FinvoiceIntermediator = customerRow.finvoiceIntermediator;
+			// If no customer matches custNo, customerRow is null and the receiver is left empty.
+			if ( customerRow != null )
+			{
+				receiverPartyRow.FinvoiceIdentifier = customerRow.finvoiceID;
+				receiverPartyRow.FinvoiceIntermediator = customerRow.finvoiceIntermediator;
+			}
 
 			_invoice.ReceiverParty.AddReceiverPartyRow( receiverPartyRow );
 
@@ -258,6 +260,7 @@ namespace dravevel.webservice.calrevio
 			_backupTransferForm.CurrentThread = uploadThread;
 
 			_backupTransferForm.ShowDialog();
+			_backupTransferForm.Dispose();
 
 			return _msg;
 		}
@@ -281,8 +284,8 @@ namespace dravevel.webservice.calrevio
 			DataSet inDataSet = (DataSet) data;
 
 			// The document type comes from the first ContentDetails row, so the DataSet must
-			// contain that table with at least one row. A broker that can't be reached is told
-			// in _msg, as iPost does.
+			// contain that table with at least one row. A broker that can't be reached,
+			// or answers with a fault, is told in _msg, as iPost does.
 			DataSet outDataSet;
 			try
 			{
@@ -292,6 +295,11 @@ namespace dravevel.webservice.calrevio
 			catch ( System.InvalidOperationException )
 			{
 				_msg = "Yhteyden muodostus etäpalvelimeen epäonnistui!";
+				return;
+			}
+			catch ( System.Web.Services.Protocols.SoapException ex )
+			{
+				_msg = ex.Message;
 				return;
 			}
 

@@ -267,6 +267,7 @@ namespace dravevel.webservice.calrevio
 			_backupTransferForm.CurrentThread = thread;
 
 			_backupTransferForm.ShowDialog(); 
+			_backupTransferForm.Dispose();
 
 			return _msg;
 		}
@@ -305,6 +306,10 @@ namespace dravevel.webservice.calrevio
 			catch(System.InvalidOperationException)
 			{
 				_msg = "Yhteyden muodostus etäpalvelimeen epäonnistui!";
+			}
+			catch(System.Web.Services.Protocols.SoapException ex)
+			{
+				_msg = ex.Message;
 			}
 		}	
 	}
