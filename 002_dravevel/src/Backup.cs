@@ -27,32 +27,35 @@ namespace dravevel
 			progressForm.Show();			
 			progressForm.ProgressBar.Maximum = 100;
 						
-			Licenser.LicenseKey = XceedLicenseKey;
+			try{
+				Licenser.LicenseKey = XceedLicenseKey;
 
-			DiskFile archiveFile = new DiskFile(filename);
-			// The archive file is created first when it does not exist.
-			if (!archiveFile.Exists){
-				archiveFile.Create();
+				DiskFile archiveFile = new DiskFile(filename);
+				// The archive file is created first when it does not exist.
+				if (!archiveFile.Exists){
+					archiveFile.Create();
+				}
+			
+				ZipArchive zipArchive = new ZipArchive(archiveFile);
+				zipArchive.DefaultCompressionMethod = CompressionMethod.Deflated64; 
+				zipArchive.AllowSpanning = true;
+				// A null or empty password leaves the archive unencrypted.
+				if (password != null && !password.Equals("")){
+					zipArchive.DefaultEncryptionPassword = password;
+					zipArchive.DefaultDecryptionPassword = password;
+				}
+			
+				DiskFolder folderToZip = new DiskFolder(Client.GetInstance().DataFolder + "/");
+			
+				ZipEvents zipevents = new ZipEvents();
+				zipevents.ByteProgression += new ByteProgressionEventHandler( OnByteProgression );
+
+				folderToZip.CopyFilesTo(zipevents, "Zipping",zipArchive, false, true, "*");
 			}
-			
-			ZipArchive zipArchive = new ZipArchive(archiveFile);
-			zipArchive.DefaultCompressionMethod = CompressionMethod.Deflated64; 
-			zipArchive.AllowSpanning = true;
-			// A null or empty password leaves the archive unencrypted.
-			if (password != null && !password.Equals("")){
-				zipArchive.DefaultEncryptionPassword = password;
-				zipArchive.DefaultDecryptionPassword = password;
+			finally{
+				progressForm.Dispose();
+				progressForm = null;
 			}
-			
-			DiskFolder folderToZip = new DiskFolder(Client.GetInstance().DataFolder + "/");
-			
-			ZipEvents zipevents = new ZipEvents();
-			zipevents.ByteProgression += new ByteProgressionEventHandler( OnByteProgression );
-
-			folderToZip.CopyFilesTo(zipevents, "Zipping",zipArchive, false, true, "*");
-
-			progressForm.Dispose();
-			progressForm = null;
 			
 		}
 		
@@ -74,25 +77,28 @@ namespace dravevel
 			progressForm.ProgressBar.Maximum = 100;
 			progressForm.Show();			
 			
-			Licenser.LicenseKey = XceedLicenseKey;
+			try{
+				Licenser.LicenseKey = XceedLicenseKey;
 
-			DiskFile archiveFile = new DiskFile(filename);
+				DiskFile archiveFile = new DiskFile(filename);
 			
-			ZipArchive zipArchive = new ZipArchive(archiveFile);
-			if (password != null && !password.Equals("")){
-				zipArchive.DefaultEncryptionPassword = password;
-				zipArchive.DefaultDecryptionPassword = password;
+				ZipArchive zipArchive = new ZipArchive(archiveFile);
+				if (password != null && !password.Equals("")){
+					zipArchive.DefaultEncryptionPassword = password;
+					zipArchive.DefaultDecryptionPassword = password;
+				}
+
+				DiskFolder folderToZip = new DiskFolder(Client.GetInstance().DataFolder + "/");
+			
+				FileSystemEvents extractevents = new FileSystemEvents();
+				extractevents.ByteProgression += new ByteProgressionEventHandler( OnByteProgression );
+
+				zipArchive.CopyFilesTo(extractevents, "Extracting",folderToZip, false, true, "*");
 			}
-
-			DiskFolder folderToZip = new DiskFolder(Client.GetInstance().DataFolder + "/");
-			
-			FileSystemEvents extractevents = new FileSystemEvents();
-			extractevents.ByteProgression += new ByteProgressionEventHandler( OnByteProgression );
-
-			zipArchive.CopyFilesTo(extractevents, "Extracting",folderToZip, false, true, "*");
-
-			progressForm.Dispose();
-			progressForm = null;
+			finally{
+				progressForm.Dispose();
+				progressForm = null;
+			}
 			
 		}
 
@@ -108,8 +114,8 @@ namespace dravevel
 			}
 		}
 		private static void OnByteProgression( Object sender, ByteProgressionEventArgs e ){
-			// Keeps the value below the bar Maximum of 100.
-			progressForm.ProgressBar.Value = e.AllFilesBytes.Percent % 100;
+			// The percent runs from 0 to the bar Maximum of 100.
+			progressForm.ProgressBar.Value = e.AllFilesBytes.Percent;
 		}
 		
 	}

@@ -38,16 +38,16 @@ namespace dravevel.webservice.backup
             }
 
             // The transfer runs on a background thread while the modal progress dialog blocks the
-            // caller. The thread is started before ShowDialog, so Upload may reach its finally
-            // block before the form field is assigned; the null check there covers that case.
+            // caller. The thread is started once the form field is assigned, so Upload's finally
+            // block always finds the form to close.
             Thread worker = new Thread(new ThreadStart(Upload));
             worker.IsBackground = true;
-            worker.Start();
 
             _backupTransferForm = new BackupTransferForm();
             _backupTransferForm.Text = "Varmuuskopionti etäpalvelimelle";
             _backupTransferForm.Note = "Siirretään varmuuskopioita etäpalvelimelle. Tämä saattaa kestää useita minuutteja...";
             _backupTransferForm.CurrentThread = worker;
+            worker.Start();
             // Blocks until the worker calls CloseDialog in its finally block.
             _backupTransferForm.ShowDialog();
             // Exit happens last, after cleanup, so that a shutdown-time backup still removes
@@ -64,31 +64,31 @@ namespace dravevel.webservice.backup
             // Each backup gets a millisecond timestamp name, for example 20240131235959123.bak, so
             // runs seldom collide in the shared temp folder.
             string tempFolder = Client.GetInstance().TempFolder + "\\backup";
-            if (!Directory.Exists(tempFolder))
-                Directory.CreateDirectory(tempFolder);
-            tempFolder += "\\"; 
-            tempFolder += DateTime.Now.ToString("yyyyMMddHHmmssfff");
-            tempFolder += ".bak";
-
-            Backup.CreateBackup(tempFolder, "BillGo");
-
-            Broker broker = new Broker();
-            // Missing settings become empty strings, and an empty URL falls back to the built-in
-            // default address.
-            string username = Client.GetInstance().Settings.Settings[0].IsbackupWebServiceUsernameNull()?"":Client.GetInstance().Settings.Settings[0].backupWebServiceUsername;
-            string password = Client.GetInstance().Settings.Settings[0].IsbackupWebServicePasswordNull()?"":Client.GetInstance().Settings.Settings[0].backupWebServicePassword;
-            string url = Client.GetInstance().Settings.Settings[0].IsbackupWebServiceUrlNull()?"":Client.GetInstance().Settings.Settings[0].backupWebServiceUrl;
-            if (url.Equals(""))
-                broker.Url = _url;
-            else
-                broker.Url = url;
-
             FileStream fs = null;
             long l;
             byte[] content;
             string message;
             try
             {
+                if (!Directory.Exists(tempFolder))
+                    Directory.CreateDirectory(tempFolder);
+                tempFolder += "\\"; 
+                tempFolder += DateTime.Now.ToString("yyyyMMddHHmmssfff");
+                tempFolder += ".bak";
+
+                Backup.CreateBackup(tempFolder, "BillGo");
+
+                Broker broker = new Broker();
+                // Missing settings become empty strings, and an empty URL falls back to the built-in
+                // default address.
+                string username = Client.GetInstance().Settings.Settings[0].IsbackupWebServiceUsernameNull()?"":Client.GetInstance().Settings.Settings[0].backupWebServiceUsername;
+                string password = Client.GetInstance().Settings.Settings[0].IsbackupWebServicePasswordNull()?"":Client.GetInstance().Settings.Settings[0].backupWebServicePassword;
+                string url = Client.GetInstance().Settings.Settings[0].IsbackupWebServiceUrlNull()?"":Client.GetInstance().Settings.Settings[0].backupWebServiceUrl;
+                if (url.Equals(""))
+                    broker.Url = _url;
+                else
+                    broker.Url = url;
+
                 fs = File.Open(tempFolder, FileMode.Open, FileAccess.Read);
                 l = fs.Length;
                 // The whole backup is read into memory and sent as one byte array. The cast to int
@@ -138,12 +138,12 @@ namespace dravevel.webservice.backup
         {
             Thread worker = new Thread(new ThreadStart(Restore));
             worker.IsBackground = true;
-            worker.Start();
 
             _backupTransferForm = new BackupTransferForm();
             _backupTransferForm.Text = "Palautus etäpalvelimelta";
             _backupTransferForm.Note = "Siirretään varmuuskopioita etäpalvelimelta. Tämä saattaa kestää useita minuutteja...";
             _backupTransferForm.CurrentThread = worker;
+            worker.Start();
             _backupTransferForm.ShowDialog();
         }
         /// <summary>
@@ -153,15 +153,15 @@ namespace dravevel.webservice.backup
         public static void Restore()
         {
             string tempFolder = Client.GetInstance().TempFolder + "\\restore";
-            if (!Directory.Exists(tempFolder))
-                Directory.CreateDirectory(tempFolder);
-            tempFolder += "\\"; 
-            tempFolder += DateTime.Now.ToString("yyyyMMddHHmmssfff");
-            tempFolder += ".bak";
-
             FileStream fs = null;
             try
             {
+                if (!Directory.Exists(tempFolder))
+                    Directory.CreateDirectory(tempFolder);
+                tempFolder += "\\"; 
+                tempFolder += DateTime.Now.ToString("yyyyMMddHHmmssfff");
+                tempFolder += ".bak";
+
                 Broker broker = new Broker();
                 string username = Client.GetInstance().Settings.Settings[0].IsbackupWebServiceUsernameNull() ? "" : Client.GetInstance().Settings.Settings[0].backupWebServiceUsername;
                 string password = Client.GetInstance().Settings.Settings[0].IsbackupWebServicePasswordNull() ? "" : Client.GetInstance().Settings.Settings[0].backupWebServicePassword;
