@@ -138,6 +138,8 @@ namespace dravevel.DeptCollection {
             System.IO.Stream responseStream = myResponse.GetResponseStream();
             System.IO.StreamReader responseReader = new System.IO.StreamReader(responseStream);
             string result = responseReader.ReadToEnd();
+            responseReader.Close();
+            myResponse.Close();
             // Success is "OK" exactly or a body containing "Toimeksianto tallennettu"; any other
             // body, including an empty one, is thrown and ends up as the error message returned by
             // the public Send.

@@ -192,6 +192,8 @@ namespace dravevel.DeptCollection
 
 
             string str = ReceiveStreamReader.ReadToEnd();
+            ReceiveStreamReader.Close();
+            myResp.Close();
 
             // Only a body of exactly "OK" counts as success; any other text, including "OK" with a
             // trailing newline, is thrown and ends up as the error message.
