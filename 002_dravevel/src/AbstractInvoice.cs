@@ -278,6 +278,9 @@ namespace dravevel {
         /// After print action. Here we should destroy everything we have created before.
         /// </summary>
         override protected void EndPrint() {
+            if ( _logo != null ) {
+                _logo.Dispose();
+            }
         }
 
         /// <summary>
@@ -916,6 +919,10 @@ namespace dravevel {
             string bankForm = "PANKKI  BANKEN";
             g.DrawTextBox( bankForm, superSmallBasicFont, Color.Black, HAlign.Right, VAlign.Bottom, new RectangleF( 173, _pageHeight - 8, 30,4 ) );
 
+            tinyBasicFont.Dispose();
+            smallerBasicFont.Dispose();
+            boldBasicFont.Dispose();
+            superSmallBasicFont.Dispose();
 
         }
 
@@ -930,6 +937,7 @@ namespace dravevel {
                 System.Drawing.Image ms_image = System.Drawing.Image.FromStream(str_ms);
                 if (ms_image != null) {
                     g.DrawImage(ms_image, new System.Drawing.RectangleF(4, _pageHeight - 70, 3, 34));
+                    ms_image.Dispose();
                 }
                 ms_image = null;
                 // The image is drawn before the stream is closed, because GDI+ reads from the

@@ -111,9 +111,8 @@ namespace dravevel
 
         public void SetData(DsRequestToPay.RequestToPayRow requestToPay)
 		{
-			// Unlike the RequestToPay setter, this leaves _salesOrderNo unchanged, so BeginPrint
-			// filters on the order number set earlier (or -1).
-			_requestToPay = requestToPay;
+			// Through the RequestToPay setter, so BeginPrint filters on this row's order.
+			RequestToPay = requestToPay;
 		}
 
 
@@ -174,6 +173,8 @@ namespace dravevel
 
 		protected override void EndPrint()
 		{
+			if (_logo != null)
+				_logo.Dispose();
 		}
 
 		/// <summary>
@@ -652,6 +653,9 @@ namespace dravevel
             text = "PANKKI  BANKEN";
             g.DrawTextBox(text, codeFont, Color.Black, HAlign.Right, VAlign.Bottom, new RectangleF(173, this._pageHeight - 8, 30, 3));
         
+            tinyFont.Dispose();
+            smallFont.Dispose();
+            codeFont.Dispose();
         }
 
 
@@ -669,6 +673,7 @@ namespace dravevel
                 if (img != null)
                 {
                     g.DrawImage(img, new RectangleF(4, this._pageHeight - 70, 3, 34));
+                    img.Dispose();
                 }
 
                 img = null;

@@ -152,6 +152,8 @@ namespace dravevel {
 		}
 
 		protected override void EndPrint() {
+			if(_logo != null)
+				_logo.Dispose();
 		}
 
 		/// <summary>
@@ -313,9 +315,8 @@ namespace dravevel {
 			vatText += GetTotalAmount().ToString("#,###,###,###,###,##0.00", _ni);
 			vatText += ")";
 
-			// Measured at width 180 but drawn into a 120-wide box, so the reserved height can be
-			// smaller than the wrapped text needs.
-			float vatTextHeight = g.MeasureTextBoxHeight(vatText, _vatSumFont, HAlign.Left, 180);
+			// Measured at the width of the 120-wide box it is drawn into.
+			float vatTextHeight = g.MeasureTextBoxHeight(vatText, _vatSumFont, HAlign.Left, 120);
 			if(vatTextHeight < _lineHeight)
 				vatTextHeight = _lineHeight;
 			// When the block does not fit, _pos has already been advanced by one line; the caller

@@ -65,7 +65,10 @@ namespace dravevel
 				System.Drawing.Image img = new System.Drawing.Bitmap(1, 1);
 				Graphics drawing = Graphics.FromImage(img);
 				drawing.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-				return barc.Barcode(drawing);
+				System.Drawing.Image barcode = barc.Barcode(drawing);
+				drawing.Dispose();
+				img.Dispose();
+				return barcode;
 			}
 			catch (Exception)
 			{

@@ -96,8 +96,11 @@ namespace Seldanor.Whipper.Reports
 			rect.Y -= _topOffset;
 
 			float k = SetTextUnit();
-			_graphics.DrawString(text, TextFont(font), new SolidBrush(color), new RectangleF(rect.X * k, rect.Y * k, rect.Width * k, rect.Height * k), sf);
+			SolidBrush brush = new SolidBrush(color);
+			_graphics.DrawString(text, TextFont(font), brush, new RectangleF(rect.X * k, rect.Y * k, rect.Width * k, rect.Height * k), sf);
 			_graphics.PageUnit = GraphicsUnit.Millimeter;
+			brush.Dispose();
+			sf.Dispose();
         }
 
         public void DrawLine(LineStyle lineStyle, LineWeight lineWeight, Color color, float x1, float y1, float x2, float y2) {
@@ -131,7 +134,7 @@ namespace Seldanor.Whipper.Reports
 					break;
 			}
 
-			Pen pen = new Pen(new SolidBrush(color), lineWidth);
+			Pen pen = new Pen(color, lineWidth);
 			switch(lineStyle) {
 				case LineStyle.Dash:
 					pen.DashStyle = DashStyle.Dash;
@@ -149,6 +152,7 @@ namespace Seldanor.Whipper.Reports
 			// Both end points are shifted by the same offsets, so the line's length and angle do
 			// not change.
 			_graphics.DrawLine(pen, x1-_leftOffset, y1-_topOffset, x2-_leftOffset, y2-_topOffset);
+			pen.Dispose();
         }
 
         public void DrawImage(Image image, RectangleF rect) {
@@ -187,7 +191,7 @@ namespace Seldanor.Whipper.Reports
 					break;
 			}
 
-			Pen pen = new Pen(new SolidBrush(lineColor), lineWidth);
+			Pen pen = new Pen(lineColor, lineWidth);
 			switch(lineStyle) {
 				case LineStyle.Dash:
 					pen.DashStyle = DashStyle.Dash;
@@ -206,12 +210,15 @@ namespace Seldanor.Whipper.Reports
 			rect.Y -= _topOffset;
 
 			_graphics.DrawRectangle(pen, rect.X, rect.Y, rect.Width, rect.Height);
+			pen.Dispose();
         }
         public void FillRectangle(System.Drawing.Color fillColor, System.Drawing.RectangleF rect) {
 			rect.X -= _leftOffset;
 			rect.Y -= _topOffset;
 
-			_graphics.FillRectangle(new SolidBrush(fillColor), rect);
+			SolidBrush brush = new SolidBrush(fillColor);
+			_graphics.FillRectangle(brush, rect);
+			brush.Dispose();
         }
         #endregion
 

@@ -78,6 +78,7 @@ namespace Seldanor.Whipper.Reports {
 			// The size is in points, the Font default unit, not millimetres.
 			Font font = new Font(defaultFont, defaultFontSize, fontStyle);
 			graphics.DrawTextBox(_items[index], font, Color.Black, hAlign, vAlign, new RectangleF(x, y, width, height));
+			font.Dispose();
 		}
         #endregion
     }
