@@ -191,7 +191,7 @@ namespace dravevel {
     
     private void tbAction_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e) {
       try {
-        Cursor = System.Windows.Forms.Cursors.Default;
+        Cursor = System.Windows.Forms.Cursors.WaitCursor;
         if (e.Button == tbbNew) {
           Client.GetInstance().NewItem();
         } else if (e.Button == tbbRemove) {

@@ -522,6 +522,7 @@ namespace dravevel
 			CalrevioTemplateSelectForm templateForm = new CalrevioTemplateSelectForm();
 			templateForm.DocumentType = documentType;
 			int templateID = templateForm.RequestTemplateID();
+			templateForm.Dispose();
 			if (templateID == -1)
 			{
 				return;

@@ -532,6 +532,7 @@ namespace dravevel
 				PreviewForm2 form = new PreviewForm2();
 				form.Document = report;
 				form.ShowDialog();
+				form.Dispose();
 			}
 			catch ( Exception ex )
 			{

@@ -284,6 +284,7 @@ namespace dravevel
 				PreviewForm2 form = new PreviewForm2();
 				form.Document = CreateReport();
 				form.ShowDialog();
+				form.Dispose();
 			}
 			catch ( Exception ex )
 			{

@@ -207,8 +207,10 @@ namespace dravevel
             }
             catch(Exception ex)
             {
-                // If an error is caught here, the dialog result stays OK and the dialog closes.
+                // An error keeps the dialog open, as a failed check does.
                 ErrorHandler.showError(ex);
+                this.DialogResult = DialogResult.None;
+                return;
             }
             finally
             {

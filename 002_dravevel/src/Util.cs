@@ -11,7 +11,8 @@ public abstract class Util
 	public static string CreateBarcodeCode(DsSalesOrder.SalesOrderRow salesOrder)
 	{
 		// Either the account or the IBAN must be set; the IBAN is used when it is non-blank.
-		if (Client.GetInstance().Settings.Settings[0].Isaccount1Null() && Client.GetInstance().Settings.Settings[0].Isiban1Null())
+		if ((Client.GetInstance().Settings.Settings[0].Isaccount1Null() || Client.GetInstance().Settings.Settings[0].account1.Trim().Equals(""))
+			&& (Client.GetInstance().Settings.Settings[0].Isiban1Null() || Client.GetInstance().Settings.Settings[0].iban1.Trim().Equals("")))
 			throw new ApplicationException("Viivakoodia ei voi muodostaa. Tilinumero ja IBAN puuttuvat!");
 		if (salesOrder.IsreferenceNoNull() || salesOrder.referenceNo.Trim().Equals(""))
 			throw new ApplicationException("Viivakoodia ei voi muodostaa. Viitenumero puuttuu!");

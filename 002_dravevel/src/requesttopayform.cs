@@ -420,6 +420,7 @@ namespace dravevel
 
 			// -1 means no template was chosen, and nothing is sent.
 			int templateID = calrevio.RequestTemplateID();
+			calrevio.Dispose();
 			if(templateID != -1)
 			{
 				try
