@@ -15,22 +15,22 @@ namespace Calrevio.Interfaces {
             public event InvoiceRwRowChangeEventHandler InvoiceRwRowDeleting {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.ba += value;
+                    this.invoiceRwRowDeletingHandler += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.ba -= value;
+                    this.invoiceRwRowDeletingHandler -= value;
                 }
             }
             
             public event InvoiceRwRowChangeEventHandler InvoiceRwRowDeleted {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.bb += value;
+                    this.invoiceRwRowDeletedHandler += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.bb -= value;
+                    this.invoiceRwRowDeletedHandler -= value;
                 }
             }
 
@@ -185,32 +185,32 @@ namespace Calrevio.Interfaces {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanged(e);
-                if ((this.az != null)) {
-                    this.az(this, new InvoiceRwRowChangeEvent(((InvoiceRwRow)(e.Row)), e.Action));
+                if ((this.invoiceRwRowChangedHandler != null)) {
+                    this.invoiceRwRowChangedHandler(this, new InvoiceRwRowChangeEvent(((InvoiceRwRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanging(e);
-                if ((this.ay != null)) {
-                    this.ay(this, new InvoiceRwRowChangeEvent(((InvoiceRwRow)(e.Row)), e.Action));
+                if ((this.invoiceRwRowChangingHandler != null)) {
+                    this.invoiceRwRowChangingHandler(this, new InvoiceRwRowChangeEvent(((InvoiceRwRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleted(e);
-                if ((this.bb != null)) {
-                    this.bb(this, new InvoiceRwRowChangeEvent(((InvoiceRwRow)(e.Row)), e.Action));
+                if ((this.invoiceRwRowDeletedHandler != null)) {
+                    this.invoiceRwRowDeletedHandler(this, new InvoiceRwRowChangeEvent(((InvoiceRwRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                if ((this.ba != null)) {
-                    this.ba(this, new InvoiceRwRowChangeEvent(((InvoiceRwRow)(e.Row)), e.Action));
+                if ((this.invoiceRwRowDeletingHandler != null)) {
+                    this.invoiceRwRowDeletingHandler(this, new InvoiceRwRowChangeEvent(((InvoiceRwRow)(e.Row)), e.Action));
                 }
             }
             

@@ -782,13 +782,13 @@ namespace Calrevio.Interfaces {
 
             private global::System.Data.DataColumn columnPurchaseAccount;
 
-            private InvoiceRwRowChangeEventHandler ay;
+            private InvoiceRwRowChangeEventHandler invoiceRwRowChangingHandler;
 
-            private InvoiceRwRowChangeEventHandler az;
+            private InvoiceRwRowChangeEventHandler invoiceRwRowChangedHandler;
 
-            private InvoiceRwRowChangeEventHandler ba;
+            private InvoiceRwRowChangeEventHandler invoiceRwRowDeletingHandler;
 
-            private InvoiceRwRowChangeEventHandler bb;
+            private InvoiceRwRowChangeEventHandler invoiceRwRowDeletedHandler;
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public InvoiceRwDataTable() {
