@@ -54,11 +54,11 @@ namespace Seldanor.Whipper.Reports
 
 			// Text is wrapped at the given width, and the height returned covers every wrapped
 			// line.
-			float k = SetTextUnit();
-			SizeF size = _graphics.MeasureString(text, TextFont(font), (int)((int)width * k), sf);
+			float unitsPerMm = SetTextUnit();
+			SizeF size = _graphics.MeasureString(text, TextFont(font), (int)((int)width * unitsPerMm), sf);
 			_graphics.PageUnit = GraphicsUnit.Millimeter;
 
-            return size.Height / k;
+            return size.Height / unitsPerMm;
         }
 
         public void DrawTextBox(string text, Font font, Color color, HAlign hAlign, VAlign vAlign, RectangleF rect) {
@@ -95,9 +95,9 @@ namespace Seldanor.Whipper.Reports
 			rect.X -= _leftOffset;
 			rect.Y -= _topOffset;
 
-			float k = SetTextUnit();
+			float unitsPerMm = SetTextUnit();
 			SolidBrush brush = new SolidBrush(color);
-			_graphics.DrawString(text, TextFont(font), brush, new RectangleF(rect.X * k, rect.Y * k, rect.Width * k, rect.Height * k), sf);
+			_graphics.DrawString(text, TextFont(font), brush, new RectangleF(rect.X * unitsPerMm, rect.Y * unitsPerMm, rect.Width * unitsPerMm, rect.Height * unitsPerMm), sf);
 			_graphics.PageUnit = GraphicsUnit.Millimeter;
 			brush.Dispose();
 			sf.Dispose();
