@@ -417,12 +417,12 @@ namespace dravevel {
                 if ( rowHeight > actualRowHeight ) {
                     // Rounded up to whole line heights. For example, a measured 8.2 mm gives
                     // ceil(8.2 / 5) * 5 = 10 mm, so rows stay on the 5 mm grid.
-                    actualRowHeight = (float)Math.Ceiling( (double)( rowHeight / _lineHeight ) ) * _lineHeight;
+                    actualRowHeight = (float)Math.Ceiling( rowHeight / _lineHeight ) * _lineHeight;
                 }
 
                 rowHeight = g.MeasureTextBoxHeight( itemName, _rowFont, HAlign.Left, _itemNameWidth ) + 1;
                 if ( rowHeight > actualRowHeight ) {
-                    actualRowHeight = (float)Math.Ceiling( (double)( rowHeight / _lineHeight ) ) * _lineHeight;
+                    actualRowHeight = (float)Math.Ceiling( rowHeight / _lineHeight ) * _lineHeight;
                 }
 
                 // A row is never split. If it does not fit, the method returns false with
@@ -596,7 +596,7 @@ namespace dravevel {
                 g.DrawTextBox( sellerName, _sellerNameFont, Color.Black, HAlign.Left, VAlign.Bottom, new RectangleF( 22, 12.5f, 90, 10 ) );
                 // The contact person, when set, goes on its own line above the street address.
                 if ( ! sellerPerson.Equals( "" ) ) {
-                    sellerPostAddress = sellerPerson.ToString() + "\n" + sellerPostAddress;
+                    sellerPostAddress = sellerPerson + "\n" + sellerPostAddress;
                 }
                 g.DrawTextBox( sellerPostAddress, _sellerAddressFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF( 22, 12.5f + 10, 90, 10 ) );
             }
@@ -960,7 +960,7 @@ namespace dravevel {
             }
 
             // Barcode is printed only if summa is positive
-            if ( GetTotalAmount() < (decimal)0 ) {
+            if ( GetTotalAmount() < 0 ) {
                 return;
             }
 

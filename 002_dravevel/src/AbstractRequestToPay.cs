@@ -233,7 +233,7 @@ namespace dravevel
 				// throw here.
 				if (!person.Equals(""))
 				{
-					address = person.ToString() + "\n" + address;
+					address = person + "\n" + address;
 				}
 
                 g.DrawTextBox(address, this._sellerAddressFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(22, 22.5f, 90, 10));
@@ -692,7 +692,7 @@ namespace dravevel
 
             // The image is rendered at 3000 x 237 and scaled into a 100 x 11 mm box, so it is
             // drawn at high resolution and shrunk to fit.
-            g.DrawImage(Reports.Instance.CreateBarcodeImage((DsSalesOrder.SalesOrderRow)((DataRowView)_salesOrder[0]).Row, 3000, 237), new RectangleF(25, this._pageHeight - 15, 100, 11));
+            g.DrawImage(Reports.Instance.CreateBarcodeImage((DsSalesOrder.SalesOrderRow)_salesOrder[0].Row, 3000, 237), new RectangleF(25, this._pageHeight - 15, 100, 11));
         }
 
 

@@ -93,7 +93,7 @@ namespace dravevel
 
         protected override void BeginPrint()
         {
-            CultureInfo ci = (CultureInfo)CultureInfo.InstalledUICulture;
+            CultureInfo ci = CultureInfo.InstalledUICulture;
             // The culture's number format is cloned because the installed one is read-only; the
             // copy prints 1234,50 with a comma and no grouping.
             _ni = (NumberFormatInfo)ci.NumberFormat.Clone();

@@ -99,7 +99,7 @@ namespace dravevel
             _ni.NumberGroupSeparator = "";
 
 
-            _invoiceView = new DataView((DataTable) Client.GetInstance().SalesOrders.SalesOrder);
+            _invoiceView = new DataView(Client.GetInstance().SalesOrders.SalesOrder);
             // The end bound is exclusive and one day past EndDate, so orders at any time on the
             // final day are kept. For 1.3.–31.3. the filter is orderDate >= '2000-03-01' style
             // lower bound up to orderDate < the day after the 31st.
@@ -317,7 +317,7 @@ namespace dravevel
                                    _rowHeight));
 
                 g.DrawTextBox(
-                    strName.ToString(),
+                    strName,
                     _rowFont,
                     Color.Black,
                     HAlign.Left,

@@ -90,7 +90,7 @@ namespace dravevel {
 
             // lasketaan myynnit asiakkaittain
 
-            DsSalesOrder salesOrder = (DsSalesOrder) new DsSalesOrder();
+            DsSalesOrder salesOrder = new DsSalesOrder();
             // Working on a merged copy lets the company fallback below change rows without
             // touching the client's own SalesOrders data.
             salesOrder.Merge( Client.GetInstance().SalesOrders );
@@ -106,7 +106,7 @@ namespace dravevel {
                 }
             }
 
-            DsSalesOrder ds2 = (DsSalesOrder) new DsSalesOrder();
+            DsSalesOrder ds2 = new DsSalesOrder();
             ds2.SalesOrder.Columns.Add( "amount", typeof( decimal ) );
 
             DataView view = new DataView( salesOrder.SalesOrder );
@@ -272,7 +272,7 @@ namespace dravevel {
                 g.DrawTextBox( company, _rowFont, Color.Black,
                     HAlign.Left, VAlign.Top, new RectangleF( _namePos, _pos,
                     _nameWidth, _rowHeight ) );
-                g.DrawTextBox( amount.ToString(), _rowFont, Color.Black,
+                g.DrawTextBox( amount, _rowFont, Color.Black,
                     HAlign.Right, VAlign.Top, new RectangleF( _amountPos, _pos,
                     _amountWidth, _rowHeight ) );
                 g.DrawTextBox( currency, _rowFont, Color.Black,

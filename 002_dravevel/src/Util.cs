@@ -231,7 +231,7 @@ public abstract class Util
 		decimal intResult = decimal.Parse(result);
 		// Decimal keeps the up to 28-digit number exact where long would overflow; the remainder
 		// is taken as value minus floor(value/97)*97.
-		int modulus9710 = (int) (intResult - System.Math.Floor(intResult / (decimal) 97)*((decimal) 97));
+		int modulus9710 = (int) (intResult - System.Math.Floor(intResult / 97)*97);
 		// The check is 98 minus the remainder, so it lies between 01 and 98, and "0#" pads it to
 		// two digits.
 		modulus9710 = 98 - modulus9710;
