@@ -178,8 +178,7 @@ namespace dravevel
                 new RectangleF(70, 15, 80, 5));
 
             String pageDes;
-            int page = CurrentPage;
-            pageDes = page.ToString();
+            pageDes = CurrentPage.ToString();
             pageDes = pageDes + "(";
             // TotalPages is provided by the base class; the text reads as "2(3)" for page 2 of 3.
             pageDes = pageDes + TotalPages;

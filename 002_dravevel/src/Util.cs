@@ -352,15 +352,12 @@ public abstract class Util
 	/// </summary>
 	private static string CreateAccountNumber (string bankAccount)
 	{
-		string src = bankAccount;
  		string dest = "";
-		char c;
 		int profile;
 		
 		//Number only {0-9}
-		foreach (char ch in src)
+		foreach (char c in bankAccount)
 		{
-			c = ch;
 			if (c >= '0' && c <= '9') 
 				dest = dest + c.ToString();
 		}
