@@ -254,7 +254,7 @@ namespace dravevel
                 g.DrawLine(LineStyle.Solid, LineWeight.Thin, Color.Black, 20, _pos - 1, 200, _pos - 1);
             }
             g.DrawTextBox("Yhteensä", _descFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(20, _pos, 60, _rowHeight));
-            int num;
+            int invoiceCount;
             decimal sum;
             // SortedList orders the currency keys, so several currencies would print
             // alphabetically.
@@ -262,9 +262,9 @@ namespace dravevel
             {
                 // Each value is an object pair of invoice count (int) and sum (decimal), as built
                 // in CreateSums.
-                num = (int)((object[])_sums[currency])[0];
+                invoiceCount = (int)((object[])_sums[currency])[0];
                 sum = (decimal)((object[])_sums[currency])[1];
-                g.DrawTextBox(num.ToString(), _descFont, Color.Black, HAlign.Right, VAlign.Top, new RectangleF(100, _pos, 19, _rowHeight));
+                g.DrawTextBox(invoiceCount.ToString(), _descFont, Color.Black, HAlign.Right, VAlign.Top, new RectangleF(100, _pos, 19, _rowHeight));
                 g.DrawTextBox("kpl", _descFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(120, _pos, 20, _rowHeight));
                 g.DrawTextBox(sum.ToString("#,###,###,###,###,##0.00", _ni), _descFont, Color.Black, HAlign.Right, VAlign.Top, new RectangleF(_amountPos, _pos, _amountWidth, _rowHeight));
                 g.DrawTextBox(currency, _descFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(_currencyPos, _pos, _currencyWidth, _rowHeight));
@@ -277,16 +277,16 @@ namespace dravevel
         {
             _sums = new SortedList();
 
-            int num = 0;
+            int invoiceCount = 0;
             decimal sum = 0;
             foreach (System.Data.DataRowView row in _invoiceView)
             {
-                num++;
+                invoiceCount++;
                 // A null totalSum counts as zero.
                 sum += row["totalSum"] == System.DBNull.Value ? 0 : Convert.ToDecimal(row["totalSum"]);
             }
             // All invoices are totalled under one EUR entry.
-            _sums.Add("EUR", new object[] { num, sum });
+            _sums.Add("EUR", new object[] { invoiceCount, sum });
         }
     }
 }

@@ -386,11 +386,11 @@ namespace dravevel
 
             foreach (string currency in _sums.Keys)
             {
-                int i = (int) ((object[]) _sums[currency])[0];
+                int invoiceCount = (int) ((object[]) _sums[currency])[0];
                 decimal amount = (decimal) ((object[]) _sums[currency])[1];
 
                 g.DrawTextBox(
-                    i.ToString(),
+                    invoiceCount.ToString(),
                     _descFont,
                     Color.Black,
                     HAlign.Right,
@@ -429,16 +429,16 @@ namespace dravevel
         {
             _sums = new SortedList();
 
-            int i = 0;
+            int invoiceCount = 0;
             decimal amount = 0;
             foreach (DataRowView myCurrentRow in _invoiceView)
             {
-                i++;
+                invoiceCount++;
                 // A DBNull totalSum counts as 0, so such invoices add to the count without adding
                 // to the amount.
                 amount += myCurrentRow["totalSum"] == DBNull.Value ? 0 : Convert.ToDecimal(myCurrentRow["totalSum"]);
             }
-            _sums.Add("EUR", new object[] { i, amount });
+            _sums.Add("EUR", new object[] { invoiceCount, amount });
         }
 
         /// <summary>

@@ -314,7 +314,7 @@ namespace dravevel {
             foreach (string s in _sums.Keys) {
                 // Each _sums entry is an object array of row count, amount without VAT and total
                 // with VAT, in that order; the casts must match what CreateSums stores.
-                int wcount = (int) ((object[]) _sums[s])[0];
+                int customerCount = (int) ((object[]) _sums[s])[0];
                 decimal amount = (decimal) ((object[]) _sums[s])[1];
                 decimal subtotal = (decimal) ((object[]) _sums[s])[2];
                 g.DrawTextBox( amount.ToString("#,###,###,###,###,##0.00", _ni), _descFont, Color.Black,
@@ -339,16 +339,16 @@ namespace dravevel {
 
         private void CreateSums() {
             _sums = new SortedList();
-            int wcount = 0;
+            int customerCount = 0;
             decimal amount = 0;
             decimal subtotal = 0;
             foreach (DataRowView dv in _salesView) {
-                wcount++;
+                customerCount++;
                 amount += Convert.ToDecimal( dv["amount"] );
                 subtotal += Convert.ToDecimal( dv["totalSum"] );
             }
             // Only one currency key is stored, since all rows print in euros.
-            _sums.Add( "EUR", new object[] { wcount, amount, subtotal } );
+            _sums.Add( "EUR", new object[] { customerCount, amount, subtotal } );
         }
         /// <summary>
         /// Returns the sum of the order's non-null line amounts, or null when the order has no such

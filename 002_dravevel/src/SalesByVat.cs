@@ -455,14 +455,14 @@ namespace dravevel
 		{
 			// Totals are kept per currency key, but every grouped row is summed under "EUR".
 			_sums = new SortedList();
-			int summary = 0; // row count
+			int rowCount = 0; // row count
 			decimal amountSum = 0; // saldo sum
 			decimal vatAmountSum = 0; // vat amount sum
 			decimal totalAmountSum = 0; // total saldo sum
 
 			foreach ( DataRowView row in _salesView )
 			{
-				summary++;
+				rowCount++;
 				// Convert.ToDecimal turns DBNull into zero, so a summary row without a value adds
 				// nothing; the grouped rows are initialized to zero anyway.
 				amountSum += Convert.ToDecimal( row[ "amount" ] );
@@ -474,7 +474,7 @@ namespace dravevel
 			// reads indices 1 to 3 and ignores the count.
 			_sums.Add( "EUR", new object[]
 				{
-					summary,
+					rowCount,
 					amountSum,
 					vatAmountSum,
 					totalAmountSum
