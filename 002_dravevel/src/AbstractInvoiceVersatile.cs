@@ -55,7 +55,7 @@ namespace dravevel
 		{
 			// Space left for rows on this page: page height minus the current position and the
 			// footer reserve.
-			float vertBottom = _pageHeight - (_pos + _footerHeight);
+			float freeSpace = _pageHeight - (_pos + _footerHeight);
 
 			while (_currentRow < _currentRows.Count)
 			{
@@ -103,7 +103,7 @@ namespace dravevel
 
 				// If the row does not fit, nothing is drawn and _currentRow is left unchanged, so
 				// the next page resumes from this same row.
-				if (vertBottom < thisLineHeight)
+				if (freeSpace < thisLineHeight)
 				{
 					// False tells the caller that rows remain and another page is needed.
 					return false;
@@ -123,7 +123,7 @@ namespace dravevel
 				// from skipping or repeating a row.
 				_currentRow++;
 				_pos += thisLineHeight;
-				vertBottom -= thisLineHeight;
+				freeSpace -= thisLineHeight;
 			}
 			// True means every row has been drawn on this page.
 			return true;

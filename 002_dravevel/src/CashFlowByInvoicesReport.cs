@@ -198,8 +198,8 @@ namespace dravevel
             {
                 // Space left above the footer: with a 297 page, 15 footer and _pos at 35, 247
                 // units remain, room for 49 rows of height 5.
-                float bottonPos = _pageHeight - _footerHeight - _pos;
-                if (bottonPos < _rowHeight)
+                float spaceLeft = _pageHeight - _footerHeight - _pos;
+                if (spaceLeft < _rowHeight)
                 {
                     // Returning false leaves _currentInvoice at the row that did not fit so the
                     // next page starts with it.
@@ -237,11 +237,11 @@ namespace dravevel
 
         protected Boolean DrawSums(IGraphics g)
         {
-            float bottonPos = _pageHeight - _footerHeight - _pos;
+            float spaceLeft = _pageHeight - _footerHeight - _pos;
             // The totals block needs one row per currency plus a spacer row; if it does not fit it
             // moves to the next page, unless the page is still empty, in which case it is drawn
             // anyway so printing cannot loop forever.
-            if( bottonPos < _rowHeight*(_sums.Count+1) && _pos != _rowStartPos)
+            if( spaceLeft < _rowHeight*(_sums.Count+1) && _pos != _rowStartPos)
             {
                 return false;
             }

@@ -205,11 +205,11 @@ namespace dravevel
 			{
 				// Check if there is enough space on this page
 				// for one more row. If not leaving before drawing.
-				float _spaceLeft = _pageHeight - _footerHeight - _pos;
+				float spaceLeft = _pageHeight - _footerHeight - _pos;
 				// A row is drawn only if a full row height fits above the footer area. With 297 -
 				// 15 = 282 and rows starting at 35, a page takes (282 - 35) / 5 = 49 rows before
 				// returning false.
-				if (_spaceLeft < _rowHeight)
+				if (spaceLeft < _rowHeight)
 				{
 					return false;
 				}
@@ -250,11 +250,11 @@ namespace dravevel
 		protected bool DrawSums(IGraphics g)
 		{
 			// How many sums are there? Will they fit at this page
-			float _spaceLeft = _pageHeight - _footerHeight - _pos;
+			float spaceLeft = _pageHeight - _footerHeight - _pos;
 			// The sums block is kept together: the "Yhteensä" row plus one row per currency must
 			// fit, otherwise it moves to a new page. When the page is still empty it is drawn
 			// anyway, so a block that never fits cannot request pages forever.
-			if (_spaceLeft < (_rowHeight * (_sums.Count + 1)) && _pos != _rowStartPos)
+			if (spaceLeft < (_rowHeight * (_sums.Count + 1)) && _pos != _rowStartPos)
 			{
 				return false;
 			}

@@ -186,8 +186,8 @@ namespace dravevel
 			{
 				// Remaining space above the footer. A row that would not fit entirely ends the
 				// page, and _currentInvoice keeps the place for the next page.
-				float tmp = _pageHeight - _footerHeight - _pos;
-				if (tmp < _rowHeight)
+				float spaceLeft = _pageHeight - _footerHeight - _pos;
+				if (spaceLeft < _rowHeight)
 				{
 					return false;
 				}
@@ -218,11 +218,11 @@ namespace dravevel
 
 		protected bool DrawSums(IGraphics g)
 		{
-			float tmp = _pageHeight - _footerHeight - _pos;
+			float spaceLeft = _pageHeight - _footerHeight - _pos;
 			// The totals need one row per currency plus the caption row. They are pushed to a new
 			// page only if the current page already has content, which prevents an endless run of
 			// empty pages.
-			if ((tmp < (_rowHeight * (_sums.Count + 1))) && (_pos != _rowStartPos))
+			if ((spaceLeft < (_rowHeight * (_sums.Count + 1))) && (_pos != _rowStartPos))
 			{
 				return false;
 			}
