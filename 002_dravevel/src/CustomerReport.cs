@@ -149,9 +149,9 @@ namespace dravevel
 				string address = _customerView[_currentCustomer]["address"] == DBNull.Value ? "": _customerView[_currentCustomer]["address"].ToString();
 				string post = _customerView[_currentCustomer]["postcode"] == DBNull.Value ? "": _customerView[_currentCustomer]["postcode"].ToString();
 				string city = _customerView[_currentCustomer]["city"] == DBNull.Value ? "": _customerView[_currentCustomer]["city"].ToString();
-				string contact1 =_customerView[_currentCustomer]["phone"] == DBNull.Value ? "": _customerView[_currentCustomer]["phone"].ToString();
-				string contact2 = _customerView[_currentCustomer]["telefax"] == DBNull.Value ? "": _customerView[_currentCustomer]["telefax"].ToString();
-				string contact3 = _customerView[_currentCustomer]["email"] == DBNull.Value ? "": _customerView[_currentCustomer]["email"].ToString();
+				string phone =_customerView[_currentCustomer]["phone"] == DBNull.Value ? "": _customerView[_currentCustomer]["phone"].ToString();
+				string telefax = _customerView[_currentCustomer]["telefax"] == DBNull.Value ? "": _customerView[_currentCustomer]["telefax"].ToString();
+				string email = _customerView[_currentCustomer]["email"] == DBNull.Value ? "": _customerView[_currentCustomer]["email"].ToString();
 
 				g.DrawTextBox(custNo, _custNoFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(_namePos, _pos, _nameWidth, 4));
 				g.DrawTextBox(GetCustomerName(), _nameFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(_namePos, _pos + 4, _nameWidth, 4));
@@ -163,9 +163,9 @@ namespace dravevel
 				g.DrawTextBox("Sähköp.", _descFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(_contactPos, _pos + 8, 15, 4));
 
 				// The values are offset by 16 to clear the 15-wide labels drawn at _contactPos.
-				g.DrawTextBox(contact1, _infoFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(_contactPos + 16, _pos, _contactWidth - 16, 4));
-				g.DrawTextBox(contact2, _infoFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(_contactPos + 16, _pos + 4, _contactWidth - 16, 4));
-				g.DrawTextBox(contact3, _emailFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(_contactPos + 16, _pos + 8, _contactWidth - 16, 4));
+				g.DrawTextBox(phone, _infoFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(_contactPos + 16, _pos, _contactWidth - 16, 4));
+				g.DrawTextBox(telefax, _infoFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(_contactPos + 16, _pos + 4, _contactWidth - 16, 4));
+				g.DrawTextBox(email, _emailFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(_contactPos + 16, _pos + 8, _contactWidth - 16, 4));
 
 				_pos = _pos + _rowHeight;
 				// The separator sits 1 unit above where the next row starts.

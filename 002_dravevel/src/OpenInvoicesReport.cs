@@ -208,13 +208,13 @@ namespace dravevel
 							}
 						}
 
-						string textItemBase = "";
+						string customerTitle = "";
 						if (customerNo != -1) {
-							textItemBase = customerNo.ToString ();
-							textItemBase += ", ";
+							customerTitle = customerNo.ToString ();
+							customerTitle += ", ";
 						}
-						textItemBase += customerName;
-						g.DrawTextBox (textItemBase, _descFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF (_customerPos, _pos, _customerWidth, _rowHeight));
+						customerTitle += customerName;
+						g.DrawTextBox (customerTitle, _descFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF (_customerPos, _pos, _customerWidth, _rowHeight));
 						_previousCustomerName = customerName;
 						_previousCustomerNo = customerNo;
 						_pos += _rowHeight;
@@ -228,7 +228,7 @@ namespace dravevel
 						// The amount shown under "Maksamatta" is totalSum; a null prints as empty
 						// and counts as 0 in the subtotal.
 						string totalAmount = (_invoiceView [_currentInvoice] ["totalSum"] == DBNull.Value ? "" : ((decimal)_invoiceView [_currentInvoice] ["totalSum"]).ToString ("#,###,###,###,###,##0.00", _ni));
-						string notPaidAmount = "EUR";
+						string currency = "EUR";
 						string overDue = "";
 
 						if (_invoiceView[_currentInvoice]["batchDate"] != DBNull.Value)
@@ -249,10 +249,10 @@ namespace dravevel
 						g.DrawTextBox (dueDate, _rowFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF (_dueDatePos, _pos, _dueDateWidth, _rowHeight));
 						g.DrawTextBox (overDue, _rowFont, Color.Black, HAlign.Right, VAlign.Top, new RectangleF (_totalAmountPos, _pos, _totalAmountWidth, _rowHeight));
 						g.DrawTextBox (totalAmount, _rowFont, Color.Black, HAlign.Right, VAlign.Top, new RectangleF (_notPaidAmountPos, _pos, _notPaidAmountWidth, _rowHeight));
-						g.DrawTextBox (notPaidAmount, _rowFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF (_currency2Pos, _pos, _currency2Width, _rowHeight));
+						g.DrawTextBox (currency, _rowFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF (_currency2Pos, _pos, _currency2Width, _rowHeight));
 
 						// Subtotals are keyed by currency code; every row is currently tagged EUR.
-						AddToSubtotal (notPaidAmount, (_invoiceView [_currentInvoice] ["totalSum"] == DBNull.Value ? 0 : (decimal)_invoiceView [_currentInvoice] ["totalSum"]));
+						AddToSubtotal (currency, (_invoiceView [_currentInvoice] ["totalSum"] == DBNull.Value ? 0 : (decimal)_invoiceView [_currentInvoice] ["totalSum"]));
 						_pos += _rowHeight;
 						_currentInvoice++;
 

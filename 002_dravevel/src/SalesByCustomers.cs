@@ -106,8 +106,8 @@ namespace dravevel {
                 }
             }
 
-            DsSalesOrder ds2 = new DsSalesOrder();
-            ds2.SalesOrder.Columns.Add( "amount", typeof( decimal ) );
+            DsSalesOrder customerSales = new DsSalesOrder();
+            customerSales.SalesOrder.Columns.Add( "amount", typeof( decimal ) );
 
             DataView view = new DataView( salesOrder.SalesOrder );
             // The filter takes whole days: the end bound is the day after _endDate, exclusive, so
@@ -131,23 +131,23 @@ namespace dravevel {
                     custNo = newCustNo;
                     company = newCompany;
 
-                    newRow = ds2.SalesOrder.NewSalesOrderRow();
+                    newRow = customerSales.SalesOrder.NewSalesOrderRow();
                     newRow["custNo"] = newCustNo;
                     newRow["company"] = newCompany;
                     newRow["amount"] = 0;
                     newRow.totalSum = 0;
 
-                    ds2.SalesOrder.AddSalesOrderRow( newRow );
+                    customerSales.SalesOrder.AddSalesOrderRow( newRow );
                 }
                 // Orders without any non-null line amounts add nothing to "amount" but their
                 // totalSum is still added, so the two columns can cover different sets of orders.
-                object o = GetAmount( Convert.ToInt32(dv["orderNo"]) );
+                object orderAmount = GetAmount( Convert.ToInt32(dv["orderNo"]) );
                 newRow["amount"] = Convert.ToDecimal( newRow["amount"] ) +
-                    (o == null ? 0 : (decimal) o);
+                    (orderAmount == null ? 0 : (decimal) orderAmount);
                 newRow.totalSum += Convert.ToDecimal( dv["totalSum"] );
             }
 
-            _salesView = new DataView( ds2.SalesOrder );
+            _salesView = new DataView( customerSales.SalesOrder );
             // Rows are re-sorted by company only for printing; two customers with the same company
             // name stay separate rows because grouping also used custNo.
             _salesView.Sort = "company";

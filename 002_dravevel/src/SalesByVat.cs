@@ -138,12 +138,12 @@ namespace dravevel
 			_ni.NumberDecimalSeparator=",";
 			_ni.NumberGroupSeparator="";
 
-			DataView dw;
+			DataView orderRowView;
 			DataView orderView;
 			DsSalesOrderRow myDataSet;
 
 			// Luodaan datat vain kerran.
-			dw = new DataView( Client.GetInstance().SalesOrderRows.SalesOrderRow );
+			orderRowView = new DataView( Client.GetInstance().SalesOrderRows.SalesOrderRow );
 			orderView = new DataView( Client.GetInstance().SalesOrders.SalesOrder );
 			// The end bound is exclusive and one day past EndDate, so orders timestamped any time
 			// on EndDate are included; e.g. 1.3.–31.3. filters orderDate < '2020-04-01' style.
@@ -153,9 +153,9 @@ namespace dravevel
 
 			foreach ( DataRowView orderRow in orderView )
 			{
-				dw.RowFilter = "orderNo = " + orderRow["orderNo"].ToString();
+				orderRowView.RowFilter = "orderNo = " + orderRow["orderNo"].ToString();
 
-				foreach ( DataRowView row in dw )
+				foreach ( DataRowView row in orderRowView )
 				{
 					myDataSet.Tables[0].ImportRow( row.Row );
 				}

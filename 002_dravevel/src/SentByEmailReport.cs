@@ -215,7 +215,7 @@ namespace dravevel
 				}
 
                 // Acutal values
-                string productionDate = (_invoiceView[_currentInvoice]["emailSent"] == DBNull.Value ? "" : ((DateTime)_invoiceView[_currentInvoice]["emailSent"]).ToString("d.M.yyyy"));
+                string sentDate = (_invoiceView[_currentInvoice]["emailSent"] == DBNull.Value ? "" : ((DateTime)_invoiceView[_currentInvoice]["emailSent"]).ToString("d.M.yyyy"));
                 string invoiceNo = (_invoiceView[_currentInvoice]["orderNo"] == DBNull.Value ? "" : _invoiceView[_currentInvoice]["orderNo"].ToString());
 				string originalInvoiceNo = (_invoiceView[_currentInvoice]["originalInvoiceNo"] == DBNull.Value ? "" : _invoiceView[_currentInvoice]["originalInvoiceNo"].ToString());
                 string company = (_invoiceView[_currentInvoice]["company"] == DBNull.Value ? "" : _invoiceView[_currentInvoice]["company"].ToString());
@@ -230,7 +230,7 @@ namespace dravevel
 				string amountString = (_invoiceView[_currentInvoice]["totalSum"] == DBNull.Value ? "" : ((decimal)_invoiceView[_currentInvoice]["totalSum"]).ToString("#,###,###,###,###,##0.00", _ni));
 				string currencyString = "EUR";
 
-				g.DrawTextBox(productionDate, _rowFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(_datePos, _pos, _dateWidth, _rowHeight));
+				g.DrawTextBox(sentDate, _rowFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(_datePos, _pos, _dateWidth, _rowHeight));
                 g.DrawTextBox(invoiceNo, _rowFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(_invoiceNoPos, _pos, _invoiceNoWidth, _rowHeight));
                 g.DrawTextBox(originalInvoiceNo, _rowFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(_originalInvoiceNoPos, _pos, _originalInvoiceNoWidth, _rowHeight));
                 g.DrawTextBox(company, _rowFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(_namePos, _pos, _nameWidth, _rowHeight));
@@ -293,18 +293,18 @@ namespace dravevel
 		private void CreateSums()
 		{
 			_sums = new SortedList();
-			int _count = 0;
-			decimal _sumEUR = 0;
+			int count = 0;
+			decimal sumEUR = 0;
 			foreach (DataRowView currentRow in _invoiceView)
 			{
-				_count = _count + 1;
+				count = count + 1;
 				// A DBNull total counts as 0, so a row without a total still counts in the total
 				// count.
-				_sumEUR = _sumEUR + (currentRow["totalSum"] == DBNull.Value ? 0 : Convert.ToDecimal(currentRow["totalSum"]));
+				sumEUR = sumEUR + (currentRow["totalSum"] == DBNull.Value ? 0 : Convert.ToDecimal(currentRow["totalSum"]));
 			}
 			// The list always holds exactly one "EUR" entry as {count, sum}, also with no rows, so
 			// the totals print as 0 kpl and 0,00.
-			_sums.Add("EUR", new object[2] { _count, _sumEUR });
+			_sums.Add("EUR", new object[2] { count, sumEUR });
 		}
 	}
 }

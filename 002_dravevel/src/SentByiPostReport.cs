@@ -183,11 +183,11 @@ namespace dravevel {
       foreach (string key in _sums.Keys) {        
         // Each entry holds an object array of count (int) and sum (decimal), in that order, as set
         // in CreateSums.
-        int tmpCount = (int)((object[])_sums[key])[0];
-        decimal tmpBaseSum = (decimal)((object[])_sums[key])[1];
-        g.DrawTextBox(tmpCount.ToString(),_descFont,Color.Black,HAlign.Right,VAlign.Top,new RectangleF(100,_pos,19,_rowHeight));
+        int count = (int)((object[])_sums[key])[0];
+        decimal sum = (decimal)((object[])_sums[key])[1];
+        g.DrawTextBox(count.ToString(),_descFont,Color.Black,HAlign.Right,VAlign.Top,new RectangleF(100,_pos,19,_rowHeight));
         g.DrawTextBox("kpl",_descFont,Color.Black,HAlign.Left,VAlign.Top,new RectangleF(120,_pos,20,_rowHeight));
-        g.DrawTextBox(tmpBaseSum.ToString("#,###,###,###,###,##0.00",_ni),_descFont,Color.Black,HAlign.Right,VAlign.Top,new RectangleF(_amountPos,_pos,_amountWidth,_rowHeight));
+        g.DrawTextBox(sum.ToString("#,###,###,###,###,##0.00",_ni),_descFont,Color.Black,HAlign.Right,VAlign.Top,new RectangleF(_amountPos,_pos,_amountWidth,_rowHeight));
         g.DrawTextBox(key,_descFont,Color.Black,HAlign.Left,VAlign.Top,new RectangleF(_currencyPos,_pos,_currencyWidth,_rowHeight));
         _pos += _rowHeight;
       }
@@ -198,14 +198,14 @@ namespace dravevel {
       _sums = new SortedList();
 
       int count = 0;
-      decimal taxSum = 0;
+      decimal sum = 0;
       // A DBNull totalSum counts as 0, as DrawRows shows such a row with an empty amount.
       foreach (DataRowView row in _invoiceView) {
         count++;
-        taxSum += row["totalSum"] == DBNull.Value ? 0 : Convert.ToDecimal(row["totalSum"]);
+        sum += row["totalSum"] == DBNull.Value ? 0 : Convert.ToDecimal(row["totalSum"]);
       }
       // Every row is counted under EUR, matching the fixed currency printed on each row.
-      _sums.Add("EUR",new object [2] { count, taxSum });      
+      _sums.Add("EUR",new object [2] { count, sum });      
     }          
   }
 }
