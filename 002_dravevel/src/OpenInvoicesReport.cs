@@ -54,8 +54,8 @@ namespace dravevel
 		protected float _dueDatePos = 85;
 		protected float _dueDateWidth = 29;
 		
-		protected float _totalAmountPos = 115;
-		protected float _totalAmountWidth = 28;
+		protected float _overDuePos = 115;
+		protected float _overDueWidth = 28;
 
 		protected float _currency1Pos = 145;
 		protected float _currency1Width = 9;
@@ -162,7 +162,7 @@ namespace dravevel
 			g.DrawTextBox ("Laskunro", _descFont, Color.Black, HAlign.Left, VAlign.Bottom, new RectangleF (_invoiceNoPos, _headerHeight - 4, _invoiceNoWidth, 4));
 			g.DrawTextBox ("Pvm", _descFont, Color.Black, HAlign.Left, VAlign.Bottom, new RectangleF (_datePos, _headerHeight - 4, _dateWidth, 4));
 			g.DrawTextBox ("Eräpäivä", _descFont, Color.Black, HAlign.Left, VAlign.Bottom, new RectangleF (_dueDatePos, _headerHeight - 4, _dueDateWidth, 4));
-			g.DrawTextBox ("Myöhässä", _descFont, Color.Black, HAlign.Right, VAlign.Bottom, new RectangleF (_totalAmountPos, _headerHeight - 4, _totalAmountWidth, 4));
+			g.DrawTextBox ("Myöhässä", _descFont, Color.Black, HAlign.Right, VAlign.Bottom, new RectangleF (_overDuePos, _headerHeight - 4, _overDueWidth, 4));
 			g.DrawTextBox ("Maksamatta", _descFont, Color.Black, HAlign.Right, VAlign.Bottom, new RectangleF (_notPaidAmountPos, _headerHeight - 4, _notPaidAmountWidth, 4));
 			g.DrawLine (LineStyle.Solid, LineWeight.Light, Color.Black, 20, _headerHeight, 200, _headerHeight);
 		}
@@ -247,7 +247,7 @@ namespace dravevel
 						g.DrawTextBox (invoiceNo, _rowFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF (_invoiceNoPos, _pos, _invoiceNoWidth, _rowHeight));
 						g.DrawTextBox (invoiceDate, _rowFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF (_datePos, _pos, _dateWidth, _rowHeight));
 						g.DrawTextBox (dueDate, _rowFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF (_dueDatePos, _pos, _dueDateWidth, _rowHeight));
-						g.DrawTextBox (overDue, _rowFont, Color.Black, HAlign.Right, VAlign.Top, new RectangleF (_totalAmountPos, _pos, _totalAmountWidth, _rowHeight));
+						g.DrawTextBox (overDue, _rowFont, Color.Black, HAlign.Right, VAlign.Top, new RectangleF (_overDuePos, _pos, _overDueWidth, _rowHeight));
 						g.DrawTextBox (totalAmount, _rowFont, Color.Black, HAlign.Right, VAlign.Top, new RectangleF (_notPaidAmountPos, _pos, _notPaidAmountWidth, _rowHeight));
 						g.DrawTextBox (currency, _rowFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF (_currency2Pos, _pos, _currency2Width, _rowHeight));
 
