@@ -794,8 +794,8 @@ namespace dravevel {
 
 
                 // Recipient
-                string payError = Client.GetInstance().Settings.Settings[ 0 ].company;
-                g.DrawTextBox( payError, _bankTransferFont, Color.Black, HAlign.Left, VAlign.Middle, new RectangleF( 23, _pageHeight - 84.8F, 87, 14.8F ) );
+                string payRecipient = Client.GetInstance().Settings.Settings[ 0 ].company;
+                g.DrawTextBox( payRecipient, _bankTransferFont, Color.Black, HAlign.Left, VAlign.Middle, new RectangleF( 23, _pageHeight - 84.8F, 87, 14.8F ) );
 
 
                 // Payer
@@ -879,8 +879,8 @@ namespace dravevel {
             g.DrawLine( LineStyle.Solid, LineWeight.Bold, Color.Black, 4, _pageHeight - 27.5F, 203, _pageHeight - 27.5F );
 
             // Texts
-            string payPayer = "Saajan\ntilinumero\nMottagarens\nkontonummer";
-            g.DrawTextBox( payPayer, smallerBasicFont, Color.Black, HAlign.Right, VAlign.Top, new RectangleF( 0, _pageHeight - 98, 19.5F, 15 ) );
+            string payToAcct = "Saajan\ntilinumero\nMottagarens\nkontonummer";
+            g.DrawTextBox( payToAcct, smallerBasicFont, Color.Black, HAlign.Right, VAlign.Top, new RectangleF( 0, _pageHeight - 98, 19.5F, 15 ) );
 
             string IBAN = "IBAN";
             g.DrawTextBox( IBAN, smallerBasicFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF( 22, _pageHeight - 100, 12, 5 ) );
@@ -894,8 +894,8 @@ namespace dravevel {
             string payMaksaja = "Maksajan\nnimi ja\nosoite\nBetalarens\nnamn och\nadress";
             g.DrawTextBox( payMaksaja, smallerBasicFont, Color.Black, HAlign.Right, VAlign.Top, new RectangleF( 0, _pageHeight - 68, 19.5F, 20 ) );
 
-            string payUnclear = "Alle-\nkirjoitus\nUnderskrift";
-            g.DrawTextBox( payUnclear, smallerBasicFont, Color.Black, HAlign.Right, VAlign.Bottom, new RectangleF( 0, _pageHeight - 50.2F, 19.5F, 10 ) );
+            string paySignature = "Alle-\nkirjoitus\nUnderskrift";
+            g.DrawTextBox( paySignature, smallerBasicFont, Color.Black, HAlign.Right, VAlign.Bottom, new RectangleF( 0, _pageHeight - 50.2F, 19.5F, 10 ) );
 
             string payFromAcct = "Tililtä nro\nFrån konto nr";
             g.DrawTextBox( payFromAcct, smallerBasicFont, Color.Black, HAlign.Right, VAlign.Middle, new RectangleF( 0, _pageHeight - 36, 19.5F, 8.5F ) );
@@ -910,8 +910,8 @@ namespace dravevel {
             g.DrawTextBox( payCurrency, smallerBasicFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF( 164, _pageHeight - 35, 11, 8.5F ) );
 
             
-            string fineEuro = "Maksu välitetään saajalle maksujenvälityksen ehtojen\nmukaisesti ja vain maksajan ilmoittaman tilinumeron\nperusteella.";
-            g.DrawTextBox( fineEuro, tinyBasicFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF( 149, _pageHeight - 24, 54, 8 ) );
+            string fineSuomi = "Maksu välitetään saajalle maksujenvälityksen ehtojen\nmukaisesti ja vain maksajan ilmoittaman tilinumeron\nperusteella.";
+            g.DrawTextBox( fineSuomi, tinyBasicFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF( 149, _pageHeight - 24, 54, 8 ) );
 
             string fineSvensk = "Betalningen förmedlas till mottagaren enligt villkoren\nför betalningsförmedling och endast till det\nkontonummer som betalaren angivit.";
             g.DrawTextBox( fineSvensk, tinyBasicFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF( 149, _pageHeight - 16, 54, 8 ) );

@@ -375,9 +375,9 @@ namespace dravevel
 			string invoiceDate, dueDate;
 			// A direct cast, so a DBNull orderDate or batchDate throws here instead of printing
 			// blank dates.
-			DateTime ttt = (DateTime)this._salesOrder[0]["orderDate"];
+			DateTime orderDate = (DateTime)this._salesOrder[0]["orderDate"];
 			
-                invoiceDate = ttt.ToString(TI[this._textItemBase + "dateformula", "yyyy-MM-dd"]);
+                invoiceDate = orderDate.ToString(TI[this._textItemBase + "dateformula", "yyyy-MM-dd"]);
 
                 dueDate = ((DateTime)this._salesOrder[0]["batchDate"]).ToString(TI[this._textItemBase + "dateformula", "yyyy-MM-dd"]);
 		
@@ -415,7 +415,7 @@ namespace dravevel
 		{
 			// Resolve max height
 			float maxHeight = this._lineHeight;
-			float tmp = 0;
+			float labelHeight = 0;
 
 			string txtInvoiceNo = this.TI[this._textItemBase + "invoiceno", "Invoice No"];
 			string txtReferenceNo = this.TI[this._textItemBase + "referenceno", "Reference No"];
@@ -428,29 +428,29 @@ namespace dravevel
 			// Each label is measured against its own column width, and the tallest one sets a
 			// common height. Example: a two-line label at 6 pt makes all six cells that tall,
 			// keeping their bottom-aligned text on one baseline.
-			tmp = g.MeasureTextBoxHeight(txtInvoiceNo, this._rowHeaderFont, HAlign.Left, _invoiceNoWidth);
-			if (tmp > maxHeight)
-				maxHeight = tmp;
+			labelHeight = g.MeasureTextBoxHeight(txtInvoiceNo, this._rowHeaderFont, HAlign.Left, _invoiceNoWidth);
+			if (labelHeight > maxHeight)
+				maxHeight = labelHeight;
 
-			tmp = g.MeasureTextBoxHeight(txtReferenceNo, this._rowHeaderFont, HAlign.Left, _referenceNoWidth);
-			if (tmp > maxHeight)
-				maxHeight = tmp;
+			labelHeight = g.MeasureTextBoxHeight(txtReferenceNo, this._rowHeaderFont, HAlign.Left, _referenceNoWidth);
+			if (labelHeight > maxHeight)
+				maxHeight = labelHeight;
 
-			tmp = g.MeasureTextBoxHeight(txtInvoiceDate, this._rowHeaderFont, HAlign.Left, _invoiceDateWidth);
-			if (tmp > maxHeight)
-				maxHeight = tmp;
+			labelHeight = g.MeasureTextBoxHeight(txtInvoiceDate, this._rowHeaderFont, HAlign.Left, _invoiceDateWidth);
+			if (labelHeight > maxHeight)
+				maxHeight = labelHeight;
 
-			tmp = g.MeasureTextBoxHeight(txtDueDate, this._rowHeaderFont, HAlign.Left, _dueDateWidth);
-			if (tmp > maxHeight)
-				maxHeight = tmp;
+			labelHeight = g.MeasureTextBoxHeight(txtDueDate, this._rowHeaderFont, HAlign.Left, _dueDateWidth);
+			if (labelHeight > maxHeight)
+				maxHeight = labelHeight;
 
-			tmp = g.MeasureTextBoxHeight(txtTotalAmount, this._rowHeaderFont, HAlign.Left, _totalAmountWidth);
-			if (tmp > maxHeight)
-				maxHeight = tmp;
+			labelHeight = g.MeasureTextBoxHeight(txtTotalAmount, this._rowHeaderFont, HAlign.Left, _totalAmountWidth);
+			if (labelHeight > maxHeight)
+				maxHeight = labelHeight;
 
-			tmp = g.MeasureTextBoxHeight(txtAmount, this._rowHeaderFont, HAlign.Left, _amountWidth);
-			if (tmp > maxHeight)
-				maxHeight = tmp;
+			labelHeight = g.MeasureTextBoxHeight(txtAmount, this._rowHeaderFont, HAlign.Left, _amountWidth);
+			if (labelHeight > maxHeight)
+				maxHeight = labelHeight;
 
 
 			g.DrawTextBox(txtInvoiceNo, this._rowHeaderFont, Color.Black, HAlign.Left, VAlign.Bottom, new RectangleF(_invoiceNoPos, this._pos, _invoiceNoWidth, maxHeight));
@@ -514,10 +514,10 @@ namespace dravevel
             // Seller's name and address
             string seller = Client.GetInstance().Settings.Settings[0].company;
 
-            string orderNoStr = (this._salesOrder[0]["referenceNo"] == System.DBNull.Value) ? "" : this._salesOrder[0]["referenceNo"].ToString();
+            string referenceNo = (this._salesOrder[0]["referenceNo"] == System.DBNull.Value) ? "" : this._salesOrder[0]["referenceNo"].ToString();
             // A remark line naming the invoice is printed only when the order has no reference
             // number; otherwise the reference box carries the identification.
-            string remark = orderNoStr.Length > 0 ? "" : TI[this._textItemBase + "banktransfer_remark", "Lasku"] + ": " + this._salesOrder[0]["orderNo"].ToString();
+            string remark = referenceNo.Length > 0 ? "" : TI[this._textItemBase + "banktransfer_remark", "Lasku"] + ": " + this._salesOrder[0]["orderNo"].ToString();
 
             g.DrawTextBox(seller, this._bankTransferFont, Color.Black, HAlign.Left, VAlign.Center, new RectangleF(23, this._pageHeight - 84.8f, 87, 14.8f));
 
@@ -528,7 +528,7 @@ namespace dravevel
             g.DrawTextBox(remark, this._bankTransferFont, Color.Black, HAlign.Left, VAlign.Top, new RectangleF(115, this._pageHeight - 80, 88, 35));
 
             // Reference nubmer
-            g.DrawTextBox(orderNoStr, this._bankTransferFont, Color.Black, HAlign.Left, VAlign.Center, new RectangleF(126, this._pageHeight - 44.5f, 77, 8.5f));
+            g.DrawTextBox(referenceNo, this._bankTransferFont, Color.Black, HAlign.Left, VAlign.Center, new RectangleF(126, this._pageHeight - 44.5f, 77, 8.5f));
 
             // Due date
             g.DrawTextBox(this.TI[this._textItemBase + "duedate_value", "IMMEDIATELY"], this._bankTransferFont, Color.Black, HAlign.Left, VAlign.Center, new RectangleF(126, this._pageHeight - 36, 36, 8.5f));
