@@ -20,13 +20,13 @@ public abstract class Util
 		if (!Client.GetInstance().Settings.Settings[0].Isiban1Null() && !Client.GetInstance().Settings.Settings[0].iban1.Trim().Equals(""))
 		{
 			// IBAN - viivakoodi.
-			string krdt = salesOrder.referenceNo;
+			string referenceNo = salesOrder.referenceNo;
 			// A reference starting with RF selects the international-reference format and any
 			// other selects the national one.
-			if (krdt.ToUpper().StartsWith("RF"))
-				return CreateBarcodeType5(Client.GetInstance().Settings.Settings[0].iban1, salesOrder.totalSum, krdt, salesOrder.batchDate);
+			if (referenceNo.ToUpper().StartsWith("RF"))
+				return CreateBarcodeType5(Client.GetInstance().Settings.Settings[0].iban1, salesOrder.totalSum, referenceNo, salesOrder.batchDate);
 			else
-				return CreateBarcodeType4(Client.GetInstance().Settings.Settings[0].iban1, salesOrder.totalSum, krdt, salesOrder.batchDate);
+				return CreateBarcodeType4(Client.GetInstance().Settings.Settings[0].iban1, salesOrder.totalSum, referenceNo, salesOrder.batchDate);
 		}
 		else
 		{
@@ -53,9 +53,9 @@ public abstract class Util
 		// The integer part is padded to six digits and the cents are taken separately, e.g. 1234.5
 		// gives "001234" and "50".
 		sb.Append(totalAmount.ToString("000000.00").Substring(0, 6));
-		string a = totalAmount.ToString("#.00");
-		a = a.Substring(a.Length - 2, 2);
-		sb.Append(a);
+		string cents = totalAmount.ToString("#.00");
+		cents = cents.Substring(cents.Length - 2, 2);
+		sb.Append(cents);
 		sb.Append(AddFrontZeros(referenceNo.Replace(" ",""), 20));
 
 		string dueDateStr = "000000";
@@ -83,9 +83,9 @@ public abstract class Util
 			throw new ApplicationException("Summa on liian iso viivakoodiin");
 		
 		sb.Append(totalAmount.ToString("000000.00").Substring(0, 6));
-		string a = totalAmount.ToString("#.00");
-		a = a.Substring(a.Length - 2, 2);
-		sb.Append(a);
+		string cents = totalAmount.ToString("#.00");
+		cents = cents.Substring(cents.Length - 2, 2);
+		sb.Append(cents);
 		sb.Append("000");
 		sb.Append(AddFrontZeros(referenceNo.Replace(" ", ""), 20));
 		
@@ -126,9 +126,9 @@ public abstract class Util
 			throw new ApplicationException("Summa on liian iso viivakoodiin");
 		
 		sb.Append(totalAmount.ToString("000000.00").Substring(0, 6));
-		string a = totalAmount.ToString("#.00");
-		a = a.Substring(a.Length - 2, 2);
-		sb.Append(a);
+		string cents = totalAmount.ToString("#.00");
+		cents = cents.Substring(cents.Length - 2, 2);
+		sb.Append(cents);
 
 		internationalReferenceNo = internationalReferenceNo.Trim().Replace(" ", "");
 		// Every "RF" is removed, not only a leading one, and after that only digits pass the check
@@ -317,7 +317,7 @@ public abstract class Util
 	/// </summary>
 	private	static int GetCheckSum1 (string src)
 	{
- 		int korj = 7;
+ 		int weight = 7;
  		int summa = 0;
  		
  		// Weights 7, 3, 1 repeat starting from the rightmost digit, so the weight of each digit
@@ -325,25 +325,25 @@ public abstract class Util
  		for (int i = src.Length - 1; i >= 0; i--)
  		{
  			string s = src.Substring (i,1);
- 			summa = summa + korj * Convert.ToInt32(s);
+ 			summa = summa + weight * Convert.ToInt32(s);
  
- 			if (korj == 7)
- 				korj = 3;
-			else if (korj == 3)
- 				korj = 1;
+ 			if (weight == 7)
+ 				weight = 3;
+			else if (weight == 3)
+ 				weight = 1;
  			else
- 				korj = 7;
+ 				weight = 7;
  		}
  
  		// Rounds the sum up to the next multiple of ten; e.g. sum 43 gives 50 and check 7, and sum
  		// 40 gives 50, 10 and so 0.
- 		int i_res = ((summa / 10) + 1) * 10;
-		int i_result = i_res - summa;
+ 		int roundedUp = ((summa / 10) + 1) * 10;
+		int checkDigit = roundedUp - summa;
 
-		if (i_result == 10) 
-			i_result = 0;
+		if (checkDigit == 10) 
+			checkDigit = 0;
 
- 		return i_result;
+ 		return checkDigit;
 	}
 
 
