@@ -165,7 +165,7 @@ public abstract class Util
 	/// <summary>
 	/// Palauttaa RF-viitteen kaksinumeroisen tarkisteen.
 	/// </summary>
-	public static string GetHashCode (string origReference)
+	public static string GetRFCheckDigits (string origReference)
 	{
 		// Leading zeros and spaces are dropped first, so "00123" and "123" give the same check.
 		origReference = origReference.TrimStart(new char[]{'0', ' '});
@@ -253,7 +253,7 @@ public abstract class Util
 		if (sb.Length > 20)
 			throw new System.ArgumentOutOfRangeException();
 		
-		string referenceNumber = "RF" + GetHashCode(sb.ToString()) + sb.ToString();
+		string referenceNumber = "RF" + GetRFCheckDigits(sb.ToString()) + sb.ToString();
 
 		return referenceNumber;
 	}
