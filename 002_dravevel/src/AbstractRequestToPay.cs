@@ -408,7 +408,7 @@ namespace dravevel
 
             g.DrawTextBox(TI[_textItemBase + "rows_totalamount", "Total"] + " " + GetCurrency(), _rowFont, Color.Black, HAlign.Right, VAlign.Top, new RectangleF(135, this._pos, 40, _lineHeight));
 
-            g.DrawTextBox(this._requestToPay.Amount.ToString("#,###,###,###,###,##0.00", this._ni), _rowFont, Color.Black, HAlign.Right, VAlign.Top, new RectangleF(175, this._pos, 24, _lineHeight));
+            g.DrawTextBox(this._requestToPay.Amount.ToString("#,###,###,###,###,##0.00", this._ni), _rowFont, Color.Black, HAlign.Right, VAlign.Top, new RectangleF(_amountPos, this._pos, _amountWidth, _lineHeight));
         }
 
 		protected void DrawInvoiceInfo(IGraphics g)
