@@ -391,12 +391,12 @@ namespace dravevel
 		        // find out other DraveVel processes
 		        // ask to close them
 		
-		        Process[] pr = Process.GetProcesses(); 
+		        Process[] processes = Process.GetProcesses(); 
 		        Process me = Process.GetCurrentProcess(); 
 		
 		        bool didAsk = false; 
 		        bool answeredNo = false; 
-		        foreach (Process p in pr)
+		        foreach (Process p in processes)
 		        {
 			        if (p.ProcessName == me.ProcessName && p.Id != me.Id)
 			        {
@@ -1295,18 +1295,18 @@ namespace dravevel
 		public string FormatIban(string txt)
 		{
 			string t = txt.Replace(" ", "").Trim();
-			string manipPktilip = "";
+			string formatted = "";
 
 			for (int x = 0; x < t.Length; x++) 
 			{
 				if(x % 4 == 0) 
 				{
-					manipPktilip += " ";
+					formatted += " ";
 				}
-				manipPktilip += t.Substring(x, 1);
+				formatted += t.Substring(x, 1);
 			}
 
-			return manipPktilip.Trim().ToUpper();
+			return formatted.Trim().ToUpper();
 		}
 
 		public bool GetLicenseFromFile(ref string licenseNo, ref string licenseKey)
