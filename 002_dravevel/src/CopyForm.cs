@@ -226,10 +226,10 @@ namespace dravevel
 			Client.GetInstance().SalesOrders.SalesOrder.AddSalesOrderRow(_newSalesOrder);
 		}
 
-		internal static string CreateReferenceNo(DsSalesOrder.SalesOrderRow _newSalesOrder)
+		internal static string CreateReferenceNo(DsSalesOrder.SalesOrderRow salesOrder)
 		{
 			string ret = "";
-			string tmp = "";
+			string digits = "";
 
 			// Settings row 0 must exist. Types 0, and 1 with custNo 0, produce no reference at
 			// all.
@@ -239,58 +239,58 @@ namespace dravevel
 				case 0:
 					return "";
 				case 1:
-					if (_newSalesOrder.custNo != 0) tmp = _newSalesOrder.custNo.ToString();
+					if (salesOrder.custNo != 0) digits = salesOrder.custNo.ToString();
 					else return "";
 					break;
 				case 2:
-					tmp = _newSalesOrder.orderNo.ToString();
+					digits = salesOrder.orderNo.ToString();
 					break;
 				// Type 3 is also used when the setting is null. The order number is padded to six
 				// digits after the customer number, so the customer number 12 with order 34 gives
 				// "12000034".
 				default:
-					tmp = _newSalesOrder.custNo.ToString();
+					digits = salesOrder.custNo.ToString();
 					// Length 6
-					tmp += _newSalesOrder.orderNo.ToString("000000");
+					digits += salesOrder.orderNo.ToString("000000");
 					break;
 			}
 
 			// Weights 7, 3, 1 repeat from the rightmost digit leftwards. For "123" the sum is 3*7
 			// + 2*3 + 1*1 = 28, so the check digit is 30 - 28 = 2 and the result is "1232".
-			int addida = 7;
+			int weight = 7;
 			int sum = 0;
-			for(int pos = tmp.Length - 1; pos >= 0; pos--)
+			for(int pos = digits.Length - 1; pos >= 0; pos--)
 			{
-				string c = tmp.Substring(pos, 1);
-				sum += addida * Convert.ToInt32(c);
+				string c = digits.Substring(pos, 1);
+				sum += weight * Convert.ToInt32(c);
 
-				if (addida == 7) addida = 3;
-				else if (addida == 3) addida = 1;
-				else addida = 7;
+				if (weight == 7) weight = 3;
+				else if (weight == 3) weight = 1;
+				else weight = 7;
 			}
 			int roundedSum = ((sum / 10) + 1) * 10;
-			int r = roundedSum - sum;
+			int checkDigit = roundedSum - sum;
 			// When the sum is already a multiple of ten, roundedSum is ten higher, so a difference
 			// of 10 means check digit 0.
-			if (r == 10)
-				r = 0;
+			if (checkDigit == 10)
+				checkDigit = 0;
 
-			tmp += r.ToString();
+			digits += checkDigit.ToString();
 
 			// Leading zeros are stripped after the check digit is appended, so they never affect
 			// it, because a zero digit adds nothing to the weighted sum.
-			while(tmp.StartsWith("0"))
+			while(digits.StartsWith("0"))
 			{
-				tmp = tmp.Substring(1, tmp.Length-1);
+				digits = digits.Substring(1, digits.Length-1);
 			}
 
 			// Groups of five digits are counted from the right. A space is inserted after every
 			// fifth digit, and the one added after the last digit is removed by the final Trim.
-			int l=0;
-			for(int pos = tmp.Length - 1; pos >= 0; pos--)
+			int digitCount=0;
+			for(int pos = digits.Length - 1; pos >= 0; pos--)
 			{
-				string c = tmp.Substring(pos, 1);
-				if (l++ % 5 == 0)
+				string c = digits.Substring(pos, 1);
+				if (digitCount++ % 5 == 0)
 				{
 					ret = " " + ret;
 					ret = c + ret;					
