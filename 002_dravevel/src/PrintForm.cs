@@ -738,29 +738,29 @@ namespace dravevel
 		/// </summary>
 		private int GetCheckSum1(string src)
 		{
-			int characters = 7;
+			int weight = 7;
 			int sum = 0;
 			for (int i = src.Length-1; i >= 0; i--)
 			{
 				string digitChar = src.Substring(i, 1);
-				sum += characters * Convert.ToInt32(digitChar);
-				if ( characters == 7 )
+				sum += weight * Convert.ToInt32(digitChar);
+				if ( weight == 7 )
 				{
-					characters = 3;
+					weight = 3;
 				}
-				else if ( characters == 3 )
+				else if ( weight == 3 )
 				{
-					characters = 1;
+					weight = 1;
 				}
 				else
 				{
-					characters = 7;
+					weight = 7;
 				}
 			}
 			// When the sum is already a multiple of ten this still steps up to the next ten, so
 			// retVal becomes 10; the check below turns that into 0.
-			int root10 = (sum/10 + 1) * 10;
-			int retVal = root10 - sum;
+			int roundedSum = (sum/10 + 1) * 10;
+			int retVal = roundedSum - sum;
 			if ( retVal == 10 )
 			{
 				retVal = 0;
@@ -889,8 +889,8 @@ namespace dravevel
 			{
 				if ( ansiTable.Contains((int) cArray[i]) )
 				{
-					int foo = (int) ansiTable[(int) cArray[i]];
-					cArray[i] = (char) foo;
+					int unicode = (int) ansiTable[(int) cArray[i]];
+					cArray[i] = (char) unicode;
 				}
 			}
 			
