@@ -88,7 +88,7 @@ namespace dravevel {
                 PopulateForm();
             }
         }
-        private int _selectedTemplate = -1;
+        private int _selectedTemplateIndex = -1;
         private string _docType;
         /// <summary>
         /// _IDs runs parallel to the combo items, so a combo index is also an index into this list.
@@ -148,7 +148,7 @@ namespace dravevel {
                     }
                 }
                 // Setting SelectedIndex raises SelectedIndexChanged, which stores it in
-                // _selectedTemplate.
+                // _selectedTemplateIndex.
                 cbTemplates.SelectedIndex = selectedIndex;
             }
         }
@@ -160,14 +160,14 @@ namespace dravevel {
             switch (_docType)
             {
                 case "iPostInvoice":
-                    // _selectedTemplate is a combo index into _IDs, not a template ID.
-                    Client.GetInstance().Settings.Settings[0].iPostInvoiceDefaultTemplate = _IDs[_selectedTemplate];
+                    // _selectedTemplateIndex is a combo index into _IDs, not a template ID.
+                    Client.GetInstance().Settings.Settings[0].iPostInvoiceDefaultTemplate = _IDs[_selectedTemplateIndex];
                     break;
                 case "iPostRequestToPay":
-                    Client.GetInstance().Settings.Settings[0].iPostRequestToPayDefaultTemplate = _IDs[_selectedTemplate];
+                    Client.GetInstance().Settings.Settings[0].iPostRequestToPayDefaultTemplate = _IDs[_selectedTemplateIndex];
                     break;
                 case "FinvoiceInvoice":
-                    Client.GetInstance().Settings.Settings[0].FinvoiceInvoiceDefaultTemplate = _IDs[_selectedTemplate];
+                    Client.GetInstance().Settings.Settings[0].FinvoiceInvoiceDefaultTemplate = _IDs[_selectedTemplateIndex];
                     break;
             }
             Client.GetInstance().SaveSettings();
@@ -178,13 +178,13 @@ namespace dravevel {
         /// </summary>
         public int RequestTemplateID()
         {
-            if (ShowDialog() != DialogResult.OK || _selectedTemplate == -1)
+            if (ShowDialog() != DialogResult.OK || _selectedTemplateIndex == -1)
             {
                 return -1;
             }
             else
             {
-                return _IDs[_selectedTemplate];
+                return _IDs[_selectedTemplateIndex];
             }
         }
         /// <summary>
@@ -198,18 +198,18 @@ namespace dravevel {
             if (cbTemplates.Items.Count == 0)
             {
                 MessageBox.Show("Yhtään sopivaa tulostepohjaa ei ole saatavilla.");
-                _selectedTemplate = -1;
+                _selectedTemplateIndex = -1;
                 return DialogResult.OK;
             }
             return base.ShowDialog();
         }
         private void cbTemplates_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            _selectedTemplate = cbTemplates.SelectedIndex;
+            _selectedTemplateIndex = cbTemplates.SelectedIndex;
         }
         private void btnCancel_Click(object sender, System.EventArgs e) {
             // Cancel clears the selection so RequestTemplateID reports -1.
-            _selectedTemplate = -1;
+            _selectedTemplateIndex = -1;
         }
     }
 }

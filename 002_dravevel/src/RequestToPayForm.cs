@@ -406,8 +406,8 @@ namespace dravevel
 				return;
 			PopulateDataSet();
 
-			CalrevioTemplateSelectForm calrevio = new CalrevioTemplateSelectForm();
-			calrevio.DocumentType = "iPostRequestToPay";
+			CalrevioTemplateSelectForm templateForm = new CalrevioTemplateSelectForm();
+			templateForm.DocumentType = "iPostRequestToPay";
 
 			dravevel.webservice.calrevio.iPost iPost = new dravevel.webservice.calrevio.iPost();
 			// A non-null iPostSent marks an earlier successful send; resending needs explicit
@@ -419,21 +419,21 @@ namespace dravevel
 			}
 
 			// -1 means no template was chosen, and nothing is sent.
-			int templateID = calrevio.RequestTemplateID();
-			calrevio.Dispose();
+			int templateID = templateForm.RequestTemplateID();
+			templateForm.Dispose();
 			if(templateID != -1)
 			{
 				try
 				{
 					// Find self-referenced salesorder
 					DsSalesOrder.SalesOrderRow orderRow = Client.GetInstance().SalesOrders.SalesOrder[0];
-					foreach(DsSalesOrder.SalesOrderRow tmp_order in Client.GetInstance().SalesOrders.SalesOrder)
+					foreach(DsSalesOrder.SalesOrderRow order in Client.GetInstance().SalesOrders.SalesOrder)
 					{
-						if(tmp_order.RowState != System.Data.DataRowState.Deleted)
+						if(order.RowState != System.Data.DataRowState.Deleted)
 						{
-							if(tmp_order.orderNo == this.RequestToPay.OrderNo)
+							if(order.orderNo == this.RequestToPay.OrderNo)
 							{
-								orderRow = tmp_order;
+								orderRow = order;
 								break;
 							}
 						}

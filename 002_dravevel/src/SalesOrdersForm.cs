@@ -29,7 +29,7 @@ namespace dravevel
 		/// Lets the default filter apply only on the first show. Later shows keep the user's last
 		/// filter choice.
 		/// </summary>
-		private bool _start = true;
+		private bool _firstShow = true;
 
 		public SalesOrdersForm()
 		{
@@ -219,13 +219,13 @@ namespace dravevel
 				return DialogResult.Cancel;
 			}
 			this._selection = null;
-			if (this._start)
+			if (this._firstShow)
 			{
 				// Index 1 is "Avoin". Changing the index from its initial -1 raises
 				// SelectedIndexChanged, which refreshes the grid once before the explicit refresh
 				// below.
 				this.cbFilter.SelectedIndex = 1;
-				this._start = false;
+				this._firstShow = false;
 			}
 			this.RefreshGrid();
 			return base.ShowDialog();

@@ -151,7 +151,7 @@ namespace dravevel
             {
                 this.Cursor = Cursors.WaitCursor;
                 // An empty days field saves 0.
-                int w = 0;
+                int days = 0;
 
                 if (txtName.Text.Trim().Equals(""))
                 {
@@ -179,7 +179,7 @@ namespace dravevel
                     {
                         // Anything Convert.ToInt32 rejects, including decimals and too large
                         // numbers, shows the error message; a negative whole number is accepted.
-                        w = Convert.ToInt32(txtBatchDate.Text);
+                        days = Convert.ToInt32(txtBatchDate.Text);
                     }
                     catch
                     {
@@ -198,7 +198,7 @@ namespace dravevel
                     _termOfPayment = Client.GetInstance().TermOfPayments.TermOfPayment.NewTermOfPaymentRow();
                 }
                 TermOfPayment.name = txtName.Text.Trim();
-                TermOfPayment.increase = w;
+                TermOfPayment.increase = days;
 
                 if (_new)
                 {
