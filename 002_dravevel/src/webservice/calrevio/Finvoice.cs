@@ -214,10 +214,10 @@ namespace dravevel.webservice.calrevio
 			senderRow[ "Bic1" ] = Client.GetInstance().Settings.Settings[ 0 ][ "bic1" ];
 			senderRow[ "Bic2" ] = Client.GetInstance().Settings.Settings[ 0 ][ "bic2" ];
 			senderRow[ "Bic3" ] = Client.GetInstance().Settings.Settings[ 0 ][ "bic3" ];
-			object _organisationUnitNumber = Client.GetInstance().Settings.Settings[ 0 ][ "OrganisationUnitNumber" ];
-			if ( _organisationUnitNumber != System.DBNull.Value && !_organisationUnitNumber.ToString().Equals( "" ) )
+			object organisationUnitNumber = Client.GetInstance().Settings.Settings[ 0 ][ "OrganisationUnitNumber" ];
+			if ( organisationUnitNumber != System.DBNull.Value && !organisationUnitNumber.ToString().Equals( "" ) )
 			{
-				senderRow.SellerOrganisationUnitNumber = _organisationUnitNumber.ToString();
+				senderRow.SellerOrganisationUnitNumber = organisationUnitNumber.ToString();
 			}
 			
 

@@ -14,7 +14,7 @@ namespace dravevel.webservice.calrevio
         public string _msg = "OK";
 		private Calrevio.Interfaces.DsInvoice _invoice = null;
 
-		private Calrevio.Interfaces.DsRequestToPay _request2pay = null;
+		private Calrevio.Interfaces.DsRequestToPay _requestToPay = null;
 
 		private int _templateID;
 		private DsSalesOrder.SalesOrderRow _salesOrder;
@@ -29,9 +29,9 @@ namespace dravevel.webservice.calrevio
 			_templateID = templateID;
 			_salesOrder = salesOrder;
 
-			// Send reads _request2pay to pick the progress text, so it is cleared here to mark an
+			// Send reads _requestToPay to pick the progress text, so it is cleared here to mark an
 			// invoice.
-			_request2pay = null;
+			_requestToPay = null;
 
 			PopulateContentDetails();
 			PopulateSenderParty();
@@ -76,53 +76,53 @@ namespace dravevel.webservice.calrevio
 
 		private void PopulateInvoice()
 		{
-			Calrevio.Interfaces.DsInvoice.InvoiceRow i = _invoice.Invoice.NewInvoiceRow();
-			i.InvoiceID = -1;
-			i.SalesOrderTypeCode = ((!_salesOrder.IsisCreditNoteNull()) && (_salesOrder.isCreditNote)) ? "CreditNote" : "Invoice";
-			i["OriginalInvoiceNo"] = _salesOrder["originalInvoiceNo"];
-			i.CustomerNo = _salesOrder.custNo;
-			i.BuyerName = _salesOrder.company;
-			i.BuyerPerson = _salesOrder.person;
-			i.BuyerAddress = _salesOrder.address;
-			i.BuyerPostCode = _salesOrder.postcode;
-			i.BuyerCity = _salesOrder.city;
-			i.BuyerCountryCode = "FI";
-			i["BuyerEmail"] = _salesOrder["email"];
-			i.InvoiceDate = _salesOrder.orderDate;
-			i.InvoiceNo = _salesOrder.orderNo;
-			i.TermOfPayment = _salesOrder.termOfPayment;
-			i.DeliveryMethod = _salesOrder.delivery;
-			i.DueDate = _salesOrder.batchDate;
+			Calrevio.Interfaces.DsInvoice.InvoiceRow invoiceRow = _invoice.Invoice.NewInvoiceRow();
+			invoiceRow.InvoiceID = -1;
+			invoiceRow.SalesOrderTypeCode = ((!_salesOrder.IsisCreditNoteNull()) && (_salesOrder.isCreditNote)) ? "CreditNote" : "Invoice";
+			invoiceRow["OriginalInvoiceNo"] = _salesOrder["originalInvoiceNo"];
+			invoiceRow.CustomerNo = _salesOrder.custNo;
+			invoiceRow.BuyerName = _salesOrder.company;
+			invoiceRow.BuyerPerson = _salesOrder.person;
+			invoiceRow.BuyerAddress = _salesOrder.address;
+			invoiceRow.BuyerPostCode = _salesOrder.postcode;
+			invoiceRow.BuyerCity = _salesOrder.city;
+			invoiceRow.BuyerCountryCode = "FI";
+			invoiceRow["BuyerEmail"] = _salesOrder["email"];
+			invoiceRow.InvoiceDate = _salesOrder.orderDate;
+			invoiceRow.InvoiceNo = _salesOrder.orderNo;
+			invoiceRow.TermOfPayment = _salesOrder.termOfPayment;
+			invoiceRow.DeliveryMethod = _salesOrder.delivery;
+			invoiceRow.DueDate = _salesOrder.batchDate;
 			try
 			{
 				// The penalty text may include a percent sign. If it cannot be parsed, the field
 				// is left null and the send goes ahead.
-				i.OverDueFinePercent = Decimal.Parse(_salesOrder.penalInterest.Replace("%", "").Trim());
+				invoiceRow.OverDueFinePercent = Decimal.Parse(_salesOrder.penalInterest.Replace("%", "").Trim());
 			}
 			catch
 			{
-				i.SetOverDueFinePercentNull();
+				invoiceRow.SetOverDueFinePercentNull();
 			}
-			i.NoticeTime = _salesOrder.remarkTime;
-			i.SellerReference = _salesOrder.reference;
-			i.BuyerReference = _salesOrder.customerReference;
-			i.ReferenceNo = _salesOrder.referenceNo;
-			i.InvoiceRemark = _salesOrder.remark;
-			i.VatTypeCode = "HomeTrade";
-			i.CurrencyCode = "EUR";
-			i.CurrencyUnit = "EUR";
+			invoiceRow.NoticeTime = _salesOrder.remarkTime;
+			invoiceRow.SellerReference = _salesOrder.reference;
+			invoiceRow.BuyerReference = _salesOrder.customerReference;
+			invoiceRow.ReferenceNo = _salesOrder.referenceNo;
+			invoiceRow.InvoiceRemark = _salesOrder.remark;
+			invoiceRow.VatTypeCode = "HomeTrade";
+			invoiceRow.CurrencyCode = "EUR";
+			invoiceRow.CurrencyUnit = "EUR";
 
             // A failure to build the barcode leaves the Barcode field unset instead of stopping
             // the invoice.
             try
             {
-                i.Barcode = Util.CreateBarcodeCode(_salesOrder);
+                invoiceRow.Barcode = Util.CreateBarcodeCode(_salesOrder);
             }
             catch
             {
             }
 
-            _invoice.Invoice.AddInvoiceRow( i );
+            _invoice.Invoice.AddInvoiceRow( invoiceRow );
 		}
 
 		private void PopulateTextItems()
@@ -182,7 +182,7 @@ namespace dravevel.webservice.calrevio
 			DsRequestToPay.RequestToPayRow requestToPay, int templateID)
 		{
 			_invoice = new Calrevio.Interfaces.DsInvoice();
-			_request2pay = new Calrevio.Interfaces.DsRequestToPay();
+			_requestToPay = new Calrevio.Interfaces.DsRequestToPay();
 
 			_salesOrder = salesOrder;
 			_templateID = templateID;
@@ -193,16 +193,16 @@ namespace dravevel.webservice.calrevio
 
 			// The request reuses the sender, content and text tables built for an invoice. Tables
 			// that DsRequestToPay lacks are dropped by MissingSchemaAction.Ignore.
-			_request2pay.Merge(_invoice, false, MissingSchemaAction.Ignore);
+			_requestToPay.Merge(_invoice, false, MissingSchemaAction.Ignore);
 
 			PopulateRequestToPay(requestToPay);
 
-			return _request2pay;
+			return _requestToPay;
 		}
 
 		private void PopulateRequestToPay(DsRequestToPay.RequestToPayRow requestToPay)
 		{
-			Calrevio.Interfaces.DsRequestToPay.RequestToPayRow r = _request2pay.RequestToPay.NewRequestToPayRow();
+			Calrevio.Interfaces.DsRequestToPay.RequestToPayRow r = _requestToPay.RequestToPay.NewRequestToPayRow();
 
 			r.RequestToPayID = -1;
 			r.RequestToPayDate = requestToPay.RequestToPayDate;
@@ -244,7 +244,7 @@ namespace dravevel.webservice.calrevio
 			{
 			}
 
-			_request2pay.RequestToPay.AddRequestToPayRow( r );
+			_requestToPay.RequestToPay.AddRequestToPayRow( r );
 		}
 
 
@@ -261,7 +261,7 @@ namespace dravevel.webservice.calrevio
 			_backupTransferForm = new BackupTransferForm();
 			_backupTransferForm.Text = "iPost -tulostuspalvelu";
 
-			if (_request2pay == null) _backupTransferForm.Note = "Siirretään laskua etäpalvelimelle. Tämä saattaa kestää useita minuutteja...";
+			if (_requestToPay == null) _backupTransferForm.Note = "Siirretään laskua etäpalvelimelle. Tämä saattaa kestää useita minuutteja...";
 			else _backupTransferForm.Note = "Siirretään maksukehotusta etäpalvelimelle. Tämä saattaa kestää useita minuutteja...";
 
 			_backupTransferForm.CurrentThread = thread;
