@@ -88,10 +88,10 @@ namespace dravevel.DeptCollection {
         /// Cuts the string to at most the given length and returns it unchanged when shorter. The
         /// input must not be null, which is why every caller substitutes "" for null columns.
         /// </summary>
-        private string Crop(string str, int lenght) {
+        private string Crop(string str, int length) {
             string cropped = str;
-            if ((cropped.Length > lenght)) {
-                cropped = cropped.Substring(0, lenght);
+            if ((cropped.Length > length)) {
+                cropped = cropped.Substring(0, length);
             }
             return cropped;
         }
@@ -116,23 +116,23 @@ namespace dravevel.DeptCollection {
             // character, such as the "ö" and "ä" in the keys, as UTF-8 bytes, so nothing is lost
             // here.
             System.Text.ASCIIEncoding encoding = new System.Text.ASCIIEncoding();
-            byte[] _byte = encoding.GetBytes(content);
+            byte[] bytes = encoding.GetBytes(content);
             // A non-empty DeptCollectionKreditiaURL setting overrides the built-in address. Both
             // null and "" fall back to it.
-            string email_url = this._defaultURL;
+            string url = this._defaultURL;
             if (((Client.GetInstance().Settings.Settings[0].IsDeptCollectionKreditiaURLNull() != true) 
                         && (Client.GetInstance().Settings.Settings[0].DeptCollectionKreditiaURL != ""))) {
-                email_url = Client.GetInstance().Settings.Settings[0].DeptCollectionKreditiaURL;
+                url = Client.GetInstance().Settings.Settings[0].DeptCollectionKreditiaURL;
             }
-            HttpWebRequest myRequest = ((HttpWebRequest)(WebRequest.Create(email_url)));
+            HttpWebRequest myRequest = ((HttpWebRequest)(WebRequest.Create(url)));
             
             myRequest.Method = "POST";
             myRequest.ContentType = "application/x-www-form-urlencoded; charset=utf8";
             // ContentLength must equal the written byte count, so it is set from the same array
             // that is written below.
-            myRequest.ContentLength = _byte.Length;
+            myRequest.ContentLength = bytes.Length;
             System.IO.Stream requestStream = myRequest.GetRequestStream();
-            requestStream.Write(_byte, 0, _byte.Length);
+            requestStream.Write(bytes, 0, bytes.Length);
             requestStream.Close();
             WebResponse myResponse = myRequest.GetResponse();
             System.IO.Stream responseStream = myResponse.GetResponseStream();

@@ -35,9 +35,9 @@ namespace dravevel.DeptCollection
 
             try
             {
-                NameValueCollection keyValC = CreateParameters(parameters);
+                NameValueCollection fields = CreateParameters(parameters);
 
-                Send(keyValC);
+                Send(fields);
             }
             catch (Exception e)
             {
@@ -97,8 +97,8 @@ namespace dravevel.DeptCollection
             c.Add("IsCompany", parameters.Assignment[0].IsIsCompanyNull() ? "" : parameters.Assignment[0].IsCompany.ToString());
 
             // The license number is sent without cropping, and an empty value when it is not set.
-            string lincenseNumber = Client.GetInstance().Settings.Settings[0].IslicenseNumberNull() ? "" : Client.GetInstance().Settings.Settings[0].licenseNumber;
-            c.Add("LicenseNo", lincenseNumber);
+            string licenseNumber = Client.GetInstance().Settings.Settings[0].IslicenseNumberNull() ? "" : Client.GetInstance().Settings.Settings[0].licenseNumber;
+            c.Add("LicenseNo", licenseNumber);
 
             return c;
         }
@@ -108,13 +108,13 @@ namespace dravevel.DeptCollection
         /// with a limit of 100 keeps the first 100. The caller must pass a non-null string, which
         /// is why every field substitutes "" for a database null.
         /// </summary>
-        private string Crop(string str, int lenght)
+        private string Crop(string str, int length)
         {
             string output = str;
 
-            if (output.Length > lenght)
+            if (output.Length > length)
             {
-                output = output.Substring(0, lenght);
+                output = output.Substring(0, length);
             }
 
             return output;
@@ -162,16 +162,16 @@ namespace dravevel.DeptCollection
 
             // A non-empty URL in the settings overrides the built-in service address; a null or
             // empty setting keeps the default.
-            string URL = _defaultURL;
+            string url = _defaultURL;
             if (!Client.GetInstance().Settings.Settings[0].IsDeptCollectionLindorffURLNull() && 
                 Client.GetInstance().Settings.Settings[0].DeptCollectionLindorffURL != "")
             {
-                    URL=    Client.GetInstance().Settings.Settings[0].DeptCollectionLindorffURL;
+                    url=    Client.GetInstance().Settings.Settings[0].DeptCollectionLindorffURL;
             }
 
 
             // SEND
-            HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(URL);
+            HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(url);
 
             myReq.Method = "POST";
             myReq.ContentType = "application/x-www-form-urlencoded; charset=utf8";
