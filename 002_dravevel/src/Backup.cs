@@ -88,12 +88,12 @@ namespace dravevel
 					zipArchive.DefaultDecryptionPassword = password;
 				}
 
-				DiskFolder folderToZip = new DiskFolder(Client.GetInstance().DataFolder + "/");
+				DiskFolder dataFolder = new DiskFolder(Client.GetInstance().DataFolder + "/");
 			
 				FileSystemEvents extractevents = new FileSystemEvents();
 				extractevents.ByteProgression += new ByteProgressionEventHandler( OnByteProgression );
 
-				zipArchive.CopyFilesTo(extractevents, "Extracting",folderToZip, false, true, "*");
+				zipArchive.CopyFilesTo(extractevents, "Extracting",dataFolder, false, true, "*");
 			}
 			finally{
 				progressForm.Dispose();

@@ -65,7 +65,7 @@ namespace dravevel.webservice.backup
             // runs seldom collide in the shared temp folder.
             string tempFolder = Client.GetInstance().TempFolder + "\\backup";
             FileStream fs = null;
-            long l;
+            long length;
             byte[] content;
             string message;
             try
@@ -90,11 +90,11 @@ namespace dravevel.webservice.backup
                     broker.Url = url;
 
                 fs = File.Open(tempFolder, FileMode.Open, FileAccess.Read);
-                l = fs.Length;
+                length = fs.Length;
                 // The whole backup is read into memory and sent as one byte array. The cast to int
                 // limits this path to files under 2 GB.
-                content = new byte[l];
-                fs.Read(content, 0, (int) l);
+                content = new byte[length];
+                fs.Read(content, 0, (int) length);
                 message = broker.UploadBackup(username, password, content);
                 // The service reports success with the exact string "OK"; any other text is shown
                 // to the user as the error.
