@@ -1153,7 +1153,7 @@ namespace dravevel
 			int maxCustNo = 0; 
 			for (int i = 0; i < _customers.Customer.Rows.Count; i++)
 			{
-				DsCustomer.CustomerRow row = _customers.Customer[i] as DsCustomer.CustomerRow;
+				DsCustomer.CustomerRow row = _customers.Customer[i];
 				if (row.RowState != DataRowState.Deleted)
 				{
 					int custNo = row.custNo;
@@ -1175,7 +1175,7 @@ namespace dravevel
 			int maxOrderNo = 0;
 			for (int i = 0; i < _salesOrders.SalesOrder.Rows.Count; i++)
 			{
-				DsSalesOrder.SalesOrderRow row = _salesOrders.SalesOrder[i] as DsSalesOrder.SalesOrderRow;
+				DsSalesOrder.SalesOrderRow row = _salesOrders.SalesOrder[i];
 				if (row.RowState != DataRowState.Deleted)
 				{
 					int orderNo = row.orderNo;
@@ -1197,7 +1197,7 @@ namespace dravevel
 			int maxRowNo = 0;
 			for (int i = 0; i < _salesOrderRows.SalesOrderRow.Count; i++)
 			{
-				DsSalesOrderRow.SalesOrderRowRow row = _salesOrderRows.SalesOrderRow[i] as DsSalesOrderRow.SalesOrderRowRow;
+				DsSalesOrderRow.SalesOrderRowRow row = _salesOrderRows.SalesOrderRow[i];
 				if (row.RowState != DataRowState.Deleted)
 				{
 					int ono = row.orderNo;
@@ -1217,14 +1217,14 @@ namespace dravevel
 			for (int i = 0; i < _salesOrderRows.SalesOrderRow.Count; i++)
 			{
 				DsSalesOrderRow.SalesOrderRowRow row =
-					_salesOrderRows.SalesOrderRow[i] as DsSalesOrderRow.SalesOrderRowRow;
+					_salesOrderRows.SalesOrderRow[i];
 				if (row.RowState != DataRowState.Deleted)
 				{
 					int ono = row.orderNo;
 					int rno = row.rowNo;
 					if (orderNo == ono && rowNo == rno)
 					{
-						return _salesOrderRows.SalesOrderRow[i] as DsSalesOrderRow.SalesOrderRowRow;
+						return _salesOrderRows.SalesOrderRow[i];
 					}
 				}
 			}
@@ -1242,7 +1242,7 @@ namespace dravevel
 					int cno = dc.Customer[i].custNo;
 					if (custNo == cno)
 					{
-						return dc.Customer[i] as DsCustomer.CustomerRow;
+						return dc.Customer[i];
 					}
 				}
 			}

@@ -311,11 +311,11 @@ namespace dravevel
 			DsTermOfPayment ts = Client.GetInstance().TermOfPayments;
 			for( int i = 0; i < ts.TermOfPayment.Count; i++)
 			{
-				DsTermOfPayment.TermOfPaymentRow row = ts.TermOfPayment[i] as DsTermOfPayment.TermOfPaymentRow;
+				DsTermOfPayment.TermOfPaymentRow row = ts.TermOfPayment[i];
 				// Both names are lowercased; a term that is not found gives today as the due date.
 				if ((row.RowState != DataRowState.Deleted) && (row.name.ToLower().Equals(termOfPayment.ToLower())))
 				{
-					return DateTime.Today.AddDays((double)row.increase);
+					return DateTime.Today.AddDays(row.increase);
 				}
 			}
 			return DateTime.Today;

@@ -80,8 +80,8 @@ namespace dravevel.DeptCollection
             c.Add("InvoiceNo", Crop(parameters.Assignment[0].IsInvoiceNoNull() ? "" : parameters.Assignment[0].InvoiceNo.ToString(), 10));
             // Rounds to two decimals and swaps a comma for a dot, so a culture that prints 12,50
             // still sends 12.50; a value with a thousands separator would get extra dots.
-            c.Add("Amount", Crop(parameters.Assignment[0].IsAmountNull() ? "" : ((decimal)Math.Round(parameters.Assignment[0].Amount,2)).ToString().Replace(',', '.'),20));
-            c.Add("OverDueFinePercent", Crop(parameters.Assignment[0].IsInterestNull() ? "" : ((decimal)Math.Round(parameters.Assignment[0].Interest, 2)).ToString().Replace(',', '.'), 20));
+            c.Add("Amount", Crop(parameters.Assignment[0].IsAmountNull() ? "" : Math.Round(parameters.Assignment[0].Amount,2).ToString().Replace(',', '.'),20));
+            c.Add("OverDueFinePercent", Crop(parameters.Assignment[0].IsInterestNull() ? "" : Math.Round(parameters.Assignment[0].Interest, 2).ToString().Replace(',', '.'), 20));
             c.Add("InvoiceDate", Crop(parameters.Assignment[0].IsInvoiceDateNull() ? "" : parameters.Assignment[0].InvoiceDate.ToString("yyyy-MM-dd"), 10));
             c.Add("DueDate", Crop(parameters.Assignment[0].IsDueDateNull() ? "" : parameters.Assignment[0].DueDate.ToString("yyyy-MM-dd"), 10));
             c.Add("ReferenceNo", Crop(parameters.Assignment[0].IsReferenceNoNull() ? "" : parameters.Assignment[0].ReferenceNo, 100));
@@ -89,7 +89,7 @@ namespace dravevel.DeptCollection
             // The boolean flags are sent as "True" or "False", and a null flag counts as "False".
             // IsCompany is the exception and sends an empty value instead.
             c.Add("BuyerVAT", parameters.Assignment[0].IsVATNull() ? "False" : parameters.Assignment[0].VAT.ToString());
-            c.Add("RequestToPayFines", Crop(parameters.Assignment[0].IsNotificationExpensesNull() ? "" : ((decimal)Math.Round(parameters.Assignment[0].NotificationExpenses, 2)).ToString().Replace(',', '.'), 13));
+            c.Add("RequestToPayFines", Crop(parameters.Assignment[0].IsNotificationExpensesNull() ? "" : Math.Round(parameters.Assignment[0].NotificationExpenses, 2).ToString().Replace(',', '.'), 13));
             c.Add("InterestLaw", parameters.Assignment[0].IsInterestLawNull() ? "False" : parameters.Assignment[0].InterestLaw.ToString());
             c.Add("IsRequestToPay", parameters.Assignment[0].IsIsRequestToPayNull() ? "False" : parameters.Assignment[0].IsRequestToPay.ToString());
             c.Add("ReceivableKind", Crop(parameters.Assignment[0].IsReceivableKindNull() ? "" : parameters.Assignment[0].ReceivableKind, 100));
