@@ -641,9 +641,7 @@ namespace dravevel
 			}
 
 			//convert ansi to unicode
-			string ret = new string(ConvertAnsiToUnicode(cArray));
-
-			return ret;
+			return new string(ConvertAnsiToUnicode(cArray));
 		}
 
 		/// <summary>
@@ -802,9 +800,7 @@ namespace dravevel
 			}
 			
 			//return char
-			int val = sum % 103 + 32;
-			char returnCode = (char) val;
-			return returnCode;
+			return (char) (sum % 103 + 32);
 		}
 
 		/// <summary>
